@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Engine.BusinessLogic.Licensing
+{
+    public interface ILicenseChecker
+    {
+        Task<bool> HasValidLicenseAsync();
+    }
+}

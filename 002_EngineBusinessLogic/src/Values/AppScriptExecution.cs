@@ -1,0 +1,26 @@
+using System;
+
+namespace Engine.BusinessLogic.Values
+{
+    public class AppScriptExecution
+    {
+        public Guid AppId { get; }
+
+        public Guid ScriptId { get; }
+
+        public Guid AppExecutionId { get; }
+
+        public Guid EnvironmentId { get; }
+
+        public Guid SessionId { get; }
+
+        public AppScriptExecution(Guid environmentId, Guid sessionId, Guid appExecutionId, Guid appId, Guid scriptId)
+        {
+            EnvironmentId = environmentId;
+            SessionId = sessionId;
+            AppExecutionId = appExecutionId;
+            AppId = appId;
+            ScriptId = scriptId;
+        }
+    }
+}

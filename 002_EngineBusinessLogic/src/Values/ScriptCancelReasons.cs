@@ -1,0 +1,8 @@
+namespace Engine.BusinessLogic.Values
+{
+    public enum ScriptCancelReasons
+    {
+        Timeout = 1,
+        SessionDisconnected = 2
+    }
+}

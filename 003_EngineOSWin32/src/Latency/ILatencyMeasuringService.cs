@@ -1,0 +1,13 @@
+namespace Engine.OS.Win32.Latency
+{
+    using System.Threading.Tasks;
+
+    public interface ILatencyMeasuringService
+    {
+        Task<long> LatencyInMilliseconds();
+
+        void StartLatencyReporting();
+
+        void StopLatencyReporting();
+    }
+}

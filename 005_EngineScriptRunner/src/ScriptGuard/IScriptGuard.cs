@@ -1,0 +1,8 @@
+namespace Engine.ScriptRunner.ScriptGuard {
+    public interface IScriptGuard {
+        void StartScriptGuard ();
+        void StopScriptGuard ();
+
+        void ScriptHeartbeatReceived ();
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+namespace Engine.ScriptSandbox.Exceptions
+{
+    public class ScriptAbandonedException : Exception
+    {
+        public ScriptAbandonedException() : base()
+        {
+        }
+    }
+}

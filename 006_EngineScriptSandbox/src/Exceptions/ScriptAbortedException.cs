@@ -1,0 +1,10 @@
+using System;
+namespace Engine.ScriptSandbox.Exceptions
+{
+    public class ScriptAbortedException : Exception
+    {
+        public ScriptAbortedException(string errorMessage) : base(errorMessage)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SeldaFen.Accounts.Accounts
+{
+    public enum AccountSortKey
+    {
+        Username,
+        Locked,
+        Domain,
+        Enabled
+    }
+}

@@ -1,0 +1,10 @@
+namespace SeldaFen.Accounts.Groups
+{
+    public enum GroupSortKey
+    {
+        Name,
+        MemberCount,
+        Description,
+        GroupType
+    }
+}

@@ -1,0 +1,8 @@
+namespace SeldaFen.Accounts.Groups
+{
+    public enum GroupTypes
+    {
+        Selection = 1,
+        Filter
+    }
+}

@@ -1,0 +1,8 @@
+namespace SeldaFen.Accounts.Groups.Members
+{
+    public enum GroupMemberSortKey
+    {
+        Username,
+        Domain
+    }
+}

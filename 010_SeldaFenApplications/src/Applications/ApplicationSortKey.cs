@@ -1,0 +1,8 @@
+namespace SeldaFen.Applications.Applications
+{
+    public enum ApplicationSortKey
+    {
+        Name,
+        Description
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SeldaFen.Applications.Applications
+{
+    public class NewApplicationResponse
+    {
+        public Guid ApplicationId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace SeldaFen.Applications.Clients.ScriptSources.Content
+{
+    public interface IScriptSourceContentClient : IScriptSourceContentReadOnlyClient
+    {
+        Task UpdateUnvalidatedScriptContent(Guid scriptSourceId, string scriptSourceContent);
+    }
+}

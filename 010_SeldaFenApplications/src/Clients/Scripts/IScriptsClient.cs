@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace SeldaFen.Applications.Clients.Scripts
+{
+    public interface IScriptsClient : IScriptsReadOnlyClient
+    {
+        Task UpdateScript(Guid scriptId, byte[] scriptContent, bool validateUnvalidatedScript);
+    }
+}

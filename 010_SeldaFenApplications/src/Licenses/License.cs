@@ -1,0 +1,7 @@
+namespace SeldaFen.Applications.Licenses
+{
+    public class License
+    {
+        public int MaxApplications { get; set; }
+    }
+}

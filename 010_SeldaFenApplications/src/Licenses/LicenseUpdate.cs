@@ -1,0 +1,7 @@
+namespace SeldaFen.Applications.Licenses
+{
+    public class LicenseUpdate
+    {
+        public int MaxApplications { get; set; }
+    }
+}

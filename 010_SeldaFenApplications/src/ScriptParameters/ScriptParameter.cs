@@ -1,0 +1,10 @@
+using System;
+
+namespace SeldaFen.Applications.ScriptParameters
+{
+    public class ScriptParameter
+    {
+        public Guid ScriptId { get; set; }
+        public string ScriptParameterId { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SeldaFen.Applications.ScriptParameters
+{
+    public class ScriptParameterValuesUpdate
+    {
+        public Guid EnvironmentId { get; set; }
+        public Guid AccountId { get; set; }
+        public ParameterValueUpdate[] Values { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SeldaFen.Applications.ScriptParameters
+{
+    public class ScriptParametersUpdate
+    {
+        public string[] Parameters { get; set; }
+    }
+}

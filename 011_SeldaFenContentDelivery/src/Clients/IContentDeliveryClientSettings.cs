@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.ContentDelivery.Clients
+{
+    public interface IContentDeliveryClientSettings : IClientSettings
+    {
+    }
+}

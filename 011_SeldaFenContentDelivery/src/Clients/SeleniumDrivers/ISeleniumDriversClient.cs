@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace SeldaFen.ContentDelivery.Clients.SeleniumDrivers
+{
+    public interface ISeleniumDriversClient
+    {
+        Task<string[]> GetSeleniumDrivers();
+
+        Task DownloadSeleniumDriver(string driverName, string driverPath);
+    }
+}

@@ -1,0 +1,7 @@
+namespace SeldaFen.Engine.ScriptBase.Constants
+{
+    public static class UrnBaseForFiles
+    {
+        public const string UrnBase = "urn:mideza:static_content:scriptcontent:";
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace SeldaFen.Environments.Clients.Applications
+{
+    public interface IApplicationsClient
+    {
+        Task DeleteApplication(Guid applicationId);
+    }
+}

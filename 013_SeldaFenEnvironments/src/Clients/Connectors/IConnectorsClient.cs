@@ -1,0 +1,11 @@
+using SeldaFen.Environments.Connectors;
+using System.Threading.Tasks;
+
+namespace SeldaFen.Environments.Clients.Connectors
+{
+    public interface IConnectorsClient
+    {
+        Task<Connector[]> GetAll();
+        Task<Connector> GetById(string connectorId);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace SeldaFen.Environments.Clients.Reports.ReportImages
+{
+    public interface IReportScheduleImageClient
+    {
+        Task<string[]> GetImageIds(Guid reportScheduleId);
+    }
+}

@@ -1,0 +1,9 @@
+namespace SeldaFen.Environments.Environments
+{
+    public enum EnvironmentSortKey
+    {
+        Name,
+        Connector,
+        Description
+    }
+}

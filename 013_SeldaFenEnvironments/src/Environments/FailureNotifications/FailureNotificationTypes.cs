@@ -1,0 +1,8 @@
+namespace SeldaFen.Environments.Environments.FailureNotifications
+{
+    public enum FailureNotificationTypes
+    {
+        AppExecution = 1,
+        Login = 2
+    }
+}

@@ -1,0 +1,8 @@
+namespace SeldaFen.Environments.Environments.Properties
+{
+    public class EnvironmentPropertyNames
+    {
+        public const string EngineStartTimeout = "engine-start-timeout";
+        public const string ShellExecutable = "shell-executable";
+    }
+}

@@ -1,0 +1,10 @@
+namespace SeldaFen.Environments.Environments.Properties
+{
+    using System.ComponentModel.DataAnnotations;
+
+    public class EnvironmentPropertyUpdate
+    {
+        [Required]
+        public string Value { get; set; }
+    }
+}

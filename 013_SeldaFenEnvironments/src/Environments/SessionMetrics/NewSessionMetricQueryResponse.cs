@@ -1,0 +1,9 @@
+namespace SeldaFen.Environments.Environments.SessionMetrics
+{
+    using System;
+
+    public class NewSessionMetricQueryResponse
+    {
+        public Guid SessionMetricQueryId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SeldaFen.Environments.Environments.Thresholds
+{
+    using System;
+
+    public class NewThresholdResponse
+    {
+        public Guid ThresholdId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace SeldaFen.Environments.Environments.Thresholds.Notifications
+{
+    public class NewThresholdNotification : ThresholdNotificationUpdate
+    {
+    }
+}

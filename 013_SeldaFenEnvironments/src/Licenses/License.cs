@@ -1,0 +1,7 @@
+namespace SeldaFen.Environments.Licenses
+{
+    public class License
+    {
+        public int MaxSessions { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SeldaFen.Environments.Licenses
+{
+    public class LicenseUpdate
+    {
+        public int MaxSessions { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using MideZa.Core.MessageBroker;
+
+namespace SeldaFen.Environments.Messaging.Environments.FailureNotifications
+{
+    public class FailureNotificationMessage : MessageBase
+    {
+        public System.Guid FailureNotificationId { get; set; }
+    }
+}

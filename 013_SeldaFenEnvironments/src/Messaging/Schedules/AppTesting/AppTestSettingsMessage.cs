@@ -1,0 +1,9 @@
+using MideZa.Core.MessageBroker;
+
+namespace SeldaFen.Environments.Messaging.Schedules.AppTesting
+{
+    public class AppTestSettingsMessage : MessageBase
+    {
+        public System.Guid ScheduleId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SeldaFen.Environments.Reports.ReportSchedules
+{
+    public class NewReportScheduleResponse
+    {
+        public Guid ReportScheduleId { get; set; }
+    }
+}

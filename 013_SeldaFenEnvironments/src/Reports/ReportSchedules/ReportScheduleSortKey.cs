@@ -1,0 +1,10 @@
+namespace SeldaFen.Environments.Reports.ReportSchedules
+{
+	public enum ReportScheduleSortKey
+	{
+		Name,
+		Email,
+		Description,
+		Environment
+	}
+}

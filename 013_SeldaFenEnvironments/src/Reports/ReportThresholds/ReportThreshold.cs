@@ -1,0 +1,16 @@
+using System;
+
+namespace SeldaFen.Environments.Reports.ReportThresholds
+{
+    public class ReportThreshold
+    {
+        public Guid ReportThresholdId { get; set; }
+        public ReportThresholdTypes ReportThresholdType { get; set; }
+        public Guid ReportScheduleId { get; set; }
+        public Guid? ApplicationId { get; set; }
+        public string MeasurementId { get; set; }
+        public bool IsEnabled { get; set; }
+        public double Value { get; set; }
+        public DateTime LastModified { get; set; }
+    }
+}

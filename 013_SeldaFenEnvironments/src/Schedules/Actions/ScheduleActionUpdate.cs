@@ -1,0 +1,9 @@
+using System;
+
+namespace SeldaFen.Environments.Schedules.Actions
+{
+    public class ScheduleActionUpdate
+    {
+        public Guid? ScheduleActionAfterId { get; set; }
+    }
+}

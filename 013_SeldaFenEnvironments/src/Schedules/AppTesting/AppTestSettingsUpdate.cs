@@ -1,0 +1,9 @@
+namespace SeldaFen.Environments.Schedules.AppTesting
+{
+    public class AppTestSettingsUpdate
+    {
+        public bool IncludeSuccessfulApplications { get; set; }
+        public bool IsEmailEnabled { get; set; }
+        public string EmailRecipient { get; set; }
+    }
+}

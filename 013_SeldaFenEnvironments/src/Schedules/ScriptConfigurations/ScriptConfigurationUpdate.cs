@@ -1,0 +1,7 @@
+namespace SeldaFen.Environments.Schedules.ScriptConfigurations
+{
+    public class  ScriptConfigurationUpdate
+    {
+        public bool IsEnabled { get; set; }
+    }
+}

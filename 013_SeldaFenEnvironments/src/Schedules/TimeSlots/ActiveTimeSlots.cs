@@ -1,0 +1,11 @@
+using System;
+
+namespace SeldaFen.Environments.Schedules.TimeSlots
+{
+    public class ActiveTimeSlots
+    {
+        public Guid ScheduleId { get; set; }
+        public TimeSlotModes Mode { get; set; }
+        public bool[] TimeSlots { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SeldaFen.Environments.Schedules.TimeSlots
+{
+	public enum TimeSlotModes
+	{
+		AlwaysOn = 1,
+		Daily,
+		Weekly
+	}
+}

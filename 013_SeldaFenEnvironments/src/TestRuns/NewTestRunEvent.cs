@@ -1,0 +1,7 @@
+namespace SeldaFen.Environments.TestRuns
+{
+    public class NewTestRunEvent
+    {
+        public TestRunEvents Event { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SeldaFen.Environments.TestRuns
+{
+    public class NewTestRunResponse
+    {
+        public Guid TestRunId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SeldaFen.Environments.TestRuns
+{
+    public class TestRunCommentUpdate
+    {
+        public string Comment { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Threading.Tasks;
+using SeldaFen.FunctionalEvents.Failures;
+using SeldaFen.FunctionalEvents.FunctionalEvents;
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.FunctionalEvents.Clients.Failures
+{
+    public interface ILoginFailuresClient
+    {
+        Task<IHttpCreationResponse<NewFunctionalEventResponse>> CreateLoginFailure(NewLoginFailure newLoginFailure);
+    }
+}

@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+using SeldaFen.FunctionalEvents.FunctionalEvents;
+using SeldaFen.FunctionalEvents.ThresholdEvents;
+using MideZa.Core.MicroServiceClients;
+
+
+namespace SeldaFen.FunctionalEvents.Clients.ThresholdEvents
+{
+    public interface ILatencyThresholdEventClient
+    {
+        Task<IHttpCreationResponse<NewFunctionalEventResponse>> CreateLatencyThresholdEvent(NewLatencyThresholdEvent newLatencyThresholdEvent);
+    }
+}

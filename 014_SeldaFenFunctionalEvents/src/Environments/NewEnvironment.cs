@@ -1,0 +1,9 @@
+using System;
+
+namespace SeldaFen.FunctionalEvents.Environments
+{
+    public class NewEnvironment : EnvironmentUpdate
+    {
+        public Guid EnvironmentId { get; set; }
+    }
+}

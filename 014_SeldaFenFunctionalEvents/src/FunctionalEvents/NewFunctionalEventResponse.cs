@@ -1,0 +1,9 @@
+using System;
+
+namespace SeldaFen.FunctionalEvents.FunctionalEvents
+{
+    public class NewFunctionalEventResponse
+    {
+        public Guid EventId { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using MideZa.Core.MessageBroker;
+
+namespace SeldaFen.FunctionalEvents.Messaging.ThresholdEvents
+{
+    public class LoginTimeThresholdEventMessage : MessageBase
+    {
+        public Guid EventId { get; set; }
+        public Guid ThresholdId { get; set; }
+        public Guid EnvironmentId { get; set; }
+        public int LoginDuration { get; set; }
+        public double ThresholdValue { get; set; }
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace SeldaFen.FunctionalEvents.ThresholdEvents
+{
+    public class NewMeasurementThresholdEvent
+    {
+        public Guid ThresholdId { get; set; }
+        public Guid EnvironmentId { get; set; }
+        public Guid ApplicationId { get; set; }
+        public string LauncherName { get; set; }
+        public Guid AccountId { get; set; }
+
+        [Required]
+        [MaxLength(32)]
+        public string MeasurementId { get; set; }
+
+        public Guid? TestRunId { get; set; }
+
+        [Required]
+        public string Message { get; set; }
+
+        public double MeasurementDuration { get; set; }
+        public double ThresholdValue { get; set; }
+        public DateTime Created { get; set; }
+        public CustomProperty[] CustomProperties { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace SeldaFen.SessionMetrics.Latencies
+{
+	public class NewLatencyResponse
+	{
+		public Guid LatencyId { get; set; }
+	}
+}

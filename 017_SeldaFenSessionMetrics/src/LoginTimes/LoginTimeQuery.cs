@@ -1,0 +1,10 @@
+using System;
+
+namespace SeldaFen.SessionMetrics.LoginTimes
+{
+	public class LoginTimeQuery
+	{
+		public Guid? EnvironmentId { get; set; }
+		public string[] LoginStepIds { get; set; }
+	}
+}

@@ -1,0 +1,13 @@
+namespace SeldaFen.SessionRequests.Clients
+{
+    using MideZa.Core.MicroServiceClients;
+    using Microsoft.Extensions.Configuration;
+
+    public class SessionRequestsClientSettings : ClientSettingsBase, ISessionRequestsClientSettings
+    {
+        public SessionRequestsClientSettings(IConfiguration configuration)
+            : base(configuration, "Services:SessionRequestsUrl")
+        {
+        }
+    }
+}

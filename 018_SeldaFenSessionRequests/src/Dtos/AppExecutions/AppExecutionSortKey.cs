@@ -1,0 +1,7 @@
+namespace SeldaFen.SessionRequests.Dtos.AppExecutions
+{
+    public enum AppExecutionSortKey
+    {
+        Created
+    }
+}

@@ -1,0 +1,11 @@
+namespace SeldaFen.SessionRequests.Dtos.AppExecutions
+{
+    public enum AppExecutionStates
+    {
+        Created = 1,
+
+        Ended = 2,
+
+        EndedWithErrors = 3
+    }
+}

@@ -1,0 +1,13 @@
+namespace SeldaFen.SessionRequests.Dtos.AppExecutions.Events
+{
+    using System;
+
+    public class AppExecutionEvent
+    {
+        public Guid AppExecutionId { get; set; }
+
+        public AppExecutionEvents Event { get; set; }
+
+        public DateTime Created { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace SeldaFen.SessionRequests.Dtos.AppExecutions.Events
+{
+    using System.ComponentModel.DataAnnotations;
+
+    public class NewAppExecutionEvent
+    {
+        [Required]
+        public AppExecutionEvents EventId { get; set; }
+    }
+}

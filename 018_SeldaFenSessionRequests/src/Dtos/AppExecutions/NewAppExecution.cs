@@ -1,0 +1,11 @@
+namespace SeldaFen.SessionRequests.Dtos.AppExecutions
+{
+    using System;
+
+    public class NewAppExecution
+    {
+        public Guid AppId { get; set; }
+
+        public Guid ScriptId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SeldaFen.SessionRequests.Dtos.AppExecutions
+{
+    using System;
+
+    public class NewAppExecutionResponse
+    {
+        public Guid AppExecutionId { get; set; }
+    }
+}

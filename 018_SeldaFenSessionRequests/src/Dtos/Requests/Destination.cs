@@ -1,0 +1,9 @@
+namespace SeldaFen.SessionRequests.Dtos.Requests
+{
+    public class Destination
+    {
+        public SessionRequestStates State { get; set; }
+
+        public SessionRequestResults Result { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SeldaFen.SessionRequests.Dtos.Requests.EngineSessions
+{
+    public class EngineSessionUpdate
+    {
+        public SessionProperty[] SessionProperties { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SeldaFen.SessionRequests.Dtos.Requests
+{
+    public class SessionCount
+    {
+        public int Value { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SeldaFen.SessionRequests.Dtos.Requests
+{
+    public static class SessionProperties
+    {
+        public static string RemoteSessionType = "RemoteSessionType";
+    }
+}

@@ -1,0 +1,6 @@
+namespace SeldaFen.SessionRequests.Dtos.Requests
+{
+    public class SessionRequestKeepAlive
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace SeldaFen.SessionRequests.Dtos.Requests
+{
+    public enum SessionRequestSortKey
+    {
+        Created,
+        StateLastModified
+    }
+}

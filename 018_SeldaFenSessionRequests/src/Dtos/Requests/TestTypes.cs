@@ -1,0 +1,9 @@
+namespace SeldaFen.SessionRequests.Dtos.Requests
+{
+    public enum TestTypes
+    {
+        Continuous = 1,
+        Load = 2,
+        Application = 3,
+    }
+}

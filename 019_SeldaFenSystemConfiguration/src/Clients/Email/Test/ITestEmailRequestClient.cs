@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+using SeldaFen.SystemConfiguration.Email.Test;
+using MideZa.Core.MicroServiceClients;
+namespace SeldaFen.SystemConfiguration.Clients.Email.Test
+{
+    public interface ITestEmailRequestClient
+    {
+        Task<IHttpCreationResponse<NewTestEmailRequestResponse>> CreateTestEmailRequest(NewTestEmailRequest newTestEmailRequest);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace SeldaFen.SystemConfiguration.Clients.SystemConfiguration
+{
+    public interface ISystemConfigurationClient
+    {
+        Task<Configuration> Get();
+    }
+}

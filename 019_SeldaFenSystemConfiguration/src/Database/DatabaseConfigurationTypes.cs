@@ -1,0 +1,8 @@
+namespace SeldaFen.SystemConfiguration.Database
+{
+    public enum DatabaseConfigurationTypes
+    {
+        Internal = 1,
+        External = 2
+    }
+}

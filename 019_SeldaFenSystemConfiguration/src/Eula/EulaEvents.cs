@@ -1,0 +1,7 @@
+namespace SeldaFen.SystemConfiguration.Eula
+{
+    public enum EulaEvents
+    {
+        Agree = 1
+    }
+}

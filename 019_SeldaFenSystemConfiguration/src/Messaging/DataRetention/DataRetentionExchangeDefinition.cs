@@ -1,0 +1,34 @@
+using MideZa.Core.MessageBroker;
+
+namespace SeldaFen.SystemConfiguration.Messaging.DataRetention
+{
+    /// <summary>
+    /// Message transmitted over a message bus containing information about the retention policy settings
+    /// </summary>
+    public class DataRetentionExchangeDefinition : IExchangeDefinition
+    {
+        private DataRetentionExchangeDefinition()
+        {
+        }
+
+        /// <summary>
+        /// Unique string used to distinguish different <see cref="DataRetentionExchangeDefinition"/> from each other within a <see cref="IMessageBroker"/>
+        /// </summary>
+        public string ExchangeName { get; } = "system-configuration.data-retention-settings";
+
+        /// <summary>
+        /// The <see cref="ExchangeTypes"/> which determines which routing strategy should be used
+        /// </summary>
+        public ExchangeTypes ExchangeType => ExchangeTypes.PubSub;
+
+        /// <summary>
+        /// Causes state of exchange to be persisted and the exchange will still exist when the message broker restarts
+        /// </summary>
+        public bool IsDurable => true;
+
+        /// <summary>
+        /// Singleton instance of the <see cref="DataRetentionExchangeDefinition"/>
+        /// </summary>
+        public static readonly IExchangeDefinition Instance = new DataRetentionExchangeDefinition();
+    }
+}

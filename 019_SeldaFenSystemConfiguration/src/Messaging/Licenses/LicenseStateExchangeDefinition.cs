@@ -1,0 +1,34 @@
+using MideZa.Core.MessageBroker;
+
+namespace SeldaFen.SystemConfiguration.Messaging.Licenses
+{
+    /// <summary>
+    /// Message transmitted over a message bus containing information about the status of the license
+    /// </summary>
+    public sealed class LicenseStateExchangeDefinition : IExchangeDefinition
+    {
+        private LicenseStateExchangeDefinition()
+        {
+        }
+
+        /// <summary>
+        /// Unique string used to distinguish different <see cref="LicenseStateExchangeDefinition"/> from each other within a <see cref="IMessageBroker"/>
+        /// </summary>
+        public string ExchangeName { get; } = "system-configuration.license-states";
+
+        /// <summary>
+        /// The <see cref="ExchangeTypes"/> which determines which routing strategy should be used
+        /// </summary>
+        public ExchangeTypes ExchangeType => ExchangeTypes.PubSub;
+
+        /// <summary>
+        /// Causes state of exchange to be persisted and the exchange will still exist when the message broker restarts
+        /// </summary>
+        public bool IsDurable => true;
+
+        /// <summary>
+        /// Singleton instance of the <see cref="LicenseStateExchangeDefinition"/>
+        /// </summary>
+        public static readonly IExchangeDefinition Instance = new LicenseStateExchangeDefinition();
+    }
+}

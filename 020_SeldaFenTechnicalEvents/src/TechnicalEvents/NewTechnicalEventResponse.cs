@@ -1,0 +1,9 @@
+using System;
+
+namespace SeldaFen.TechnicalEvents.TechnicalEvents
+{
+    public class NewTechnicalEventResponse
+    {
+        public Guid EventId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SeldaFen.TechnicalEvents.TechnicalEvents
+{
+    public enum TechnicalEventsSortKeys
+    {
+        CreationDate = 1
+    }
+}

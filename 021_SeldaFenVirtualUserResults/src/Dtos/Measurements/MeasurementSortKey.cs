@@ -1,0 +1,7 @@
+namespace SeldaFen.VirtualUserResults.Dtos.Measurements
+{
+    public enum MeasurementSortKey
+    {
+        Timestamp
+    }
+}

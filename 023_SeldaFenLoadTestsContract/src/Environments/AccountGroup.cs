@@ -1,0 +1,21 @@
+using System;
+
+namespace SeldaFen.LoadTests.Contract.Environments
+{
+    public class AccountGroup
+    {
+        public AccountGroup()
+        {
+        }
+
+        public AccountGroup(Guid groupId, string name)
+        {
+            Id = groupId;
+            Name = name;
+        }
+
+        public Guid Id { get; set; }
+
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SeldaFen.LoadTests.Contract
+{
+    [Flags]
+    public enum TestRunIncludeOptions
+    {
+        None = 0,
+        All = int.MaxValue
+    }
+}

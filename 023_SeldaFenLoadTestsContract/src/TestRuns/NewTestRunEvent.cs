@@ -1,0 +1,7 @@
+namespace SeldaFen.LoadTests.Contract.TestRuns
+{
+    public class NewTestRunEvent
+    {
+        public TestRunEvents Event { get; set; }
+    }
+}

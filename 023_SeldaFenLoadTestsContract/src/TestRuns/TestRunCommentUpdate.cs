@@ -1,0 +1,7 @@
+namespace SeldaFen.LoadTests.Contract.TestRuns
+{
+    public class TestRunCommentUpdate
+    {
+        public string Comment { get; set; }
+    }
+}
