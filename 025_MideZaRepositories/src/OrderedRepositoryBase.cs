@@ -488,7 +488,8 @@ namespace MideZa.Repositories
               TId
             , TSortKey
             , TItem
-            , TPoco>
+            , TPoco
+            , bool>
         where TSortKey: struct
         where TPoco: class
         where TDb: DbContext

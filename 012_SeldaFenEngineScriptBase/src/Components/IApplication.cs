@@ -9,7 +9,12 @@ namespace SeldaFen.Engine.ScriptBase.Components
     public enum ApplicationTypes
     {
         Windows=1,
-        Browser=2
+        Browser=2,
+        Win32=Windows,
+        WindowsApp=Windows,
+        Normal=Windows,
+        Emulator=Windows,
+        Web=Browser
     }
 
     public interface IApplication

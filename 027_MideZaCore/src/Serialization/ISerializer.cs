@@ -1,0 +1,9 @@
+namespace MideZa.Core.Serialization
+{
+    public interface ISerializer
+    {
+        string Serialize<T>(T item);
+
+        T Deserialize<T>(string text);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MideZa.Core.Time
+{
+    public interface ITimeService
+    {
+        DateTime GetCurrentTime();
+    }
+}
