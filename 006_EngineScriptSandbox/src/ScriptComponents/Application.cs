@@ -172,6 +172,35 @@ namespace Engine.ScriptSandbox.ScriptComponents
             return true;
         }
 
+        /// <summary>
+        /// <para>STOP OPTION_TimeOut</para>
+        /// 
+        /// Stops the application: asks it to close, and kills it when it has not ended within the timeout.
+        /// 
+        /// <para>OPTION_TimeOut: Optional. Default 5 seconds. The number of seconds to wait for the application to close before it is killed.</para>
+        /// </summary>
+        /// <param name="timeout">The number of seconds to wait for the application to close</param>
+        public void STOP(int timeout)
+        {
+            if (ApplicationType != ApplicationTypes.Windows)
+            {
+                throw new Exception("The STOP command may only be used for Windows applications.");
+            }
+
+            if (_process == null || _process.ProcessHasExited)
+            {
+                return;
+            }
+
+            _logger.LogInformation("Application.Stop()");
+            _process.TryStopProcess();
+            new Func<bool>(() => _process.ProcessHasExited).WaitUntilTrue(timeout, _logger.LogHeartbeat);
+            if (!_process.ProcessHasExited)
+            {
+                _process.ForceStopProcess();
+            }
+        }
+
         private void StopTimerAndReportMeasurement(string measurementId)
         {
             _timerRegistry.StopTimer(measurementId);

@@ -1,6 +1,7 @@
 using Engine.ScriptSandbox.Factories;
 using SeldaFen.Engine.ScriptBase.Components;
 using Microsoft.Extensions.Logging;
+using ScriptRunner.OS.Win32.Extensions;
 using ScriptRunner.OS.Win32.Process;
 using System;
 using System.Diagnostics;
@@ -50,6 +51,24 @@ namespace Engine.ScriptSandbox.ScriptComponents
         /// Retrieves the exit code of the corresponding application. Will throw an exception unless the process has exited.
         /// </summary>
         public int ProcessExitCode => _process.ProcessExitCode;
+
+        /// <summary>
+        /// <para>Process.Stop OPTION_TimeOut</para>
+        /// 
+        /// Asks the process to end, and kills it when it has not ended within the timeout.
+        /// 
+        /// <para>OPTION_TimeOut: Optional. Default 5 seconds. The number of seconds to wait before the process is killed.</para>
+        /// </summary>
+        public void Stop(int timeout)
+        {
+            _logger.LogInformation($"Process.Stop(timeout={timeout})");
+            _process.TryStopProcess();
+            new Func<bool>(() => _process.ProcessHasExited).WaitUntilTrue(timeout, _logger.LogHeartbeat);
+            if (!_process.ProcessHasExited)
+            {
+                _process.ForceStopProcess();
+            }
+        }
 
         /// <summary>
         /// <para>Process.GetMainWindow</para>

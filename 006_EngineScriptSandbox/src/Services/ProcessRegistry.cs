@@ -32,9 +32,16 @@ namespace Engine.ScriptSandbox.Services
 
             if (forceKillOnExit)
             {
-                lock (_createdProcesses)
+                try
                 {
-                    _createdProcesses.Add(Process.GetProcessById(processId));
+                    lock (_createdProcesses)
+                    {
+                        _createdProcesses.Add(Process.GetProcessById(processId));
+                    }
+                }
+                catch (ArgumentException)
+                {
+                    _logger.LogInformation($"Process {processId} has already exited");
                 }
             }
 

@@ -17,7 +17,7 @@ namespace SeldaFen.ScriptRunner.DI
 			// Both services are singletons, so the bootstrapper and the compiler are each created
 			// once per provider.
 			return services.AddSingleton<ScriptRunnerBootstrapper>()
-						   .AddSingleton<IScriptCompiler<ScriptBase>, ScriptCompiler>()
+						   .AddSingleton<IScriptCompiler<ScriptBase>, Compiler.ScriptCompiler>()
 						   .AddDomainDependencies(); 
 		}
 	}

@@ -64,7 +64,7 @@ namespace ScriptRunner.Runner.ScriptComponents
 
         public IWindow MainWindow { get; private set; }
 
-        public void START(string mainWindowTitle, string mainWindowClass, string processName, int timeout, bool continueOnError, bool forceKillOnExit)
+        public bool START(string mainWindowTitle, string mainWindowClass, string processName, int timeout, bool continueOnError, bool forceKillOnExit)
         {
             _logger.Log($"Application.Start({mainWindowTitle}, {mainWindowClass}, {processName}, {timeout}, {continueOnError}, {forceKillOnExit})");
 
@@ -99,7 +99,7 @@ namespace ScriptRunner.Runner.ScriptComponents
                     // No main window means no meaningful start time, so the timer is cancelled
                     // rather than stopped, and MainWindow stays unset.
                     _timerRegistry.CancelTimer(StartTimeMeasurementId);
-                    return;
+                    return false;
                 }
             }
 
@@ -119,6 +119,7 @@ namespace ScriptRunner.Runner.ScriptComponents
 
             // PauseAfterAppStart is zero, so this sleep returns at once.
             System.Threading.Thread.Sleep(TimeSpan.FromSeconds(PauseAfterAppStart));
+            return true;
         }
 
         private void StopTimerAndReportMeasurement(string measurementId)

@@ -168,13 +168,16 @@ namespace ScriptRunner.Runner.ScriptComponents
             }
         }
 
-        public void CopyFile(string sourcePath, string destinationPath, bool continueOnError)
+        /// <summary>
+        /// An existing destination file is replaced only when overwrite is set.
+        /// </summary>
+        public void CopyFile(string sourcePath, string destinationPath, bool continueOnError = false, bool overwrite = true)
         {
             _logger.Log("OperatingSystem.CopyFile(sourcePath=" + sourcePath + ", destinationPath=" + destinationPath + ")");
 
             try
             {
-                _fileSystemWrapper.CopyFile(sourcePath, destinationPath);
+                _fileSystemWrapper.CopyFile(sourcePath, destinationPath, overwrite);
             }
             catch (Exception e)
             {
@@ -186,13 +189,13 @@ namespace ScriptRunner.Runner.ScriptComponents
             }
         }
 
-        public void CopyFolder(string sourcePath, string destinationPath, bool continueOnError)
+        public void CopyFolder(string sourcePath, string destinationPath, bool continueOnError = false, bool overwrite = true)
         {
             _logger.Log("OperatingSystem.CopyFolder(sourcePath=" + sourcePath + ", destinationPath=" + destinationPath + ")");
 
             try
             {
-                _fileSystemWrapper.CopyFolder(sourcePath, destinationPath);
+                _fileSystemWrapper.CopyFolder(sourcePath, destinationPath, overwrite);
             }
             catch (Exception e)
             {
@@ -229,6 +232,59 @@ namespace ScriptRunner.Runner.ScriptComponents
             catch (Exception e)
             {
                 _logger.Log("Error in RemoveFolder " + e.Message, LogLevels.Error);
+                if (!continueOnError)
+                    throw;
+            }
+        }
+
+        /// <summary>
+        /// An invalid path throws ArgumentException instead of answering false.
+        /// </summary>
+        public bool FileExists(string path)
+        {
+            try
+            {
+                System.IO.Path.GetFullPath(path);
+            }
+            catch
+            {
+                throw new ArgumentException("The given path is not valid");
+            }
+
+            return System.IO.File.Exists(path);
+        }
+
+        public bool DirectoryExists(string path)
+        {
+            try
+            {
+                System.IO.Path.GetFullPath(path);
+            }
+            catch
+            {
+                throw new ArgumentException("The given path is not valid");
+            }
+
+            return _fileSystemWrapper.DirectoryExists(path);
+        }
+
+        /// <summary>
+        /// An existing destination folder is refused unless overWrite is set.
+        /// </summary>
+        public void UnzipFile(string sourcePath, string destinationFolder, bool continueOnError = false, bool overWrite = false)
+        {
+            _logger.Log("OperatingSystem.UnzipFile(sourcePath=" + sourcePath + ", destinationFolder=" + destinationFolder + ")");
+
+            try
+            {
+                if (!overWrite && _fileSystemWrapper.DirectoryExists(destinationFolder))
+                    throw new Exception($"Directory {destinationFolder} already exists");
+
+                System.IO.Compression.ZipFile.ExtractToDirectory(sourcePath, destinationFolder);
+            }
+            catch (Exception e)
+            {
+                _logger.Log("Error while extracting zip file: " + e.Message, LogLevels.Error);
                 if (!continueOnError)
                     throw;
             }

@@ -208,6 +208,27 @@ namespace ScriptRunner.Runner.ScriptComponents
             return _component.Click(continueOnError);
         }
 
+        /// <summary>
+        /// Clicks at an offset from the window's top-left corner.
+        /// </summary>
+        public bool Click(double x, double y, bool continueOnError = false)
+        {
+            var bounds = GetBounds();
+            return _mouse.Click(bounds.Left + x, bounds.Top + y, continueOnError);
+        }
+
+        public bool DoubleClick(double x, double y, bool continueOnError = false)
+        {
+            var bounds = GetBounds();
+            return _mouse.DoubleClick(bounds.Left + x, bounds.Top + y, continueOnError);
+        }
+
+        public bool RightClick(double x, double y, bool continueOnError = false)
+        {
+            var bounds = GetBounds();
+            return _mouse.RightClick(bounds.Left + x, bounds.Top + y, continueOnError);
+        }
+
         public bool MoveMouseToCenter(bool continueOnError)
         {
             _logger.Log($"Window.MoveMouseToCenter(continueOnError:{continueOnError})");

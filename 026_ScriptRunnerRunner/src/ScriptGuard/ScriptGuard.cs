@@ -16,6 +16,7 @@ namespace ScriptRunner.Runner.ScriptGuard
 
         private bool _isStopRequested;
         private readonly object _lockObject = new object();
+        private Thread _guardThread;
 
         public ScriptGuard(ILogger logger)
         {
@@ -24,10 +25,9 @@ namespace ScriptRunner.Runner.ScriptGuard
 
         public void StartScriptGuard()
         {
-            // Not a background thread, so until the guard is stopped it keeps the process alive
-            // after the main work ends.
-            var thread = new Thread(GuardScriptExecution);
-            thread.Start();
+            // A background thread, so it never keeps the process alive after the main work ends.
+            _guardThread = new Thread(GuardScriptExecution) { IsBackground = true };
+            _guardThread.Start();
         }
 
         public void StopScriptGuard()
@@ -38,6 +38,10 @@ namespace ScriptRunner.Runner.ScriptGuard
 
         public void ScriptHeartbeatReceived()
         {
+            // The guard's own warnings are log lines too, but no sign of life from the script.
+            if (Thread.CurrentThread == _guardThread)
+                return;
+
             lock (_lockObject)
             {
                 _lastUpdateTime = DateTime.Now;

@@ -32,11 +32,18 @@ namespace ScriptRunner.Runner.Services
         {
             if (forceKillOnExit)
             {
-                lock (_createdProcesses)
+                try
                 {
-                    // Throws if the process has already exited before it could be looked up, in
-                    // which case nothing is reported either.
-                    _createdProcesses.Add(Process.GetProcessById(processId));
+                    lock (_createdProcesses)
+                    {
+                        _createdProcesses.Add(Process.GetProcessById(processId));
+                    }
+                }
+                catch (ArgumentException)
+                {
+                    // The process has already exited, so there is nothing left to kill; it is
+                    // still reported.
+                    _logger.Log(string.Format("Process {0} has already exited", processId));
                 }
             }
             _resultsReportingService.ReportNewProcess(processId, processName, forceKillOnExit);

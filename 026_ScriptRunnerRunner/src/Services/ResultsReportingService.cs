@@ -35,6 +35,7 @@ namespace ScriptRunner.Runner.Services
             if (!string.IsNullOrWhiteSpace(scriptSettings.ResultsFolder))
             {
                 _resultsPath = scriptSettings.ResultsFolder;
+                Directory.CreateDirectory(_resultsPath);
             }
         }
 
@@ -65,9 +66,10 @@ namespace ScriptRunner.Runner.Services
             if (MustSaveResults)
             {
                 var screenShotPath = TakeScreenShot();
-                description = description.Replace(Environment.NewLine, ": ");
+                description = description?.Replace(Environment.NewLine, ": ");
                 title = title.Replace(Environment.NewLine, ": ");
-                // Event file layout is three lines: title, screenshot path, description.
+                // Event file layout is three lines: title, screenshot path, description (empty
+                // when there is none).
                 var contents = string.Join(Environment.NewLine, new[] {title, screenShotPath, description});
                 AddResultsFile(ResultTypes.Event, contents);
             }

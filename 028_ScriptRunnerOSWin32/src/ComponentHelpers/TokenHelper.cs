@@ -1,0 +1,6 @@
+namespace ScriptRunner.OS.Win32.ComponentHelpers
+{
+    public class TokenHelper : ITokenHelper
+    {
+    }
+}

@@ -1,0 +1,63 @@
+namespace ScriptRunner.OS.Win32.FileSystemWrapper
+{
+    using System.IO;
+
+    public class FileSystemWrapper : IFileSystemWrapper
+    {
+        /// <summary>
+        /// Copies a file; when the destination is an existing folder the file keeps its name inside it.
+        /// </summary>
+        public void CopyFile(string sourcePath, string destinationPath, bool overwrite = false)
+        {
+            if (Directory.Exists(destinationPath))
+            {
+                destinationPath = Path.Combine(destinationPath, Path.GetFileName(sourcePath));
+            }
+
+            File.Copy(sourcePath, destinationPath, overwrite);
+        }
+
+        /// <summary>
+        /// Copies a folder with all its files and subfolders; the destination folder is created when missing.
+        /// </summary>
+        public void CopyFolder(string sourcePath, string destinationPath, bool overwrite = false)
+        {
+            if (!Directory.Exists(sourcePath))
+            {
+                throw new DirectoryNotFoundException($"Folder {sourcePath} does not exist");
+            }
+
+            Directory.CreateDirectory(destinationPath);
+
+            foreach (var file in Directory.GetFiles(sourcePath))
+            {
+                File.Copy(file, Path.Combine(destinationPath, Path.GetFileName(file)), overwrite);
+            }
+
+            foreach (var folder in Directory.GetDirectories(sourcePath))
+            {
+                this.CopyFolder(folder, Path.Combine(destinationPath, Path.GetFileName(folder)), overwrite);
+            }
+        }
+
+        public void RemoveFile(string path)
+        {
+            if (!File.Exists(path))
+            {
+                throw new FileNotFoundException($"File {path} does not exist", path);
+            }
+
+            File.Delete(path);
+        }
+
+        public void RemoveFolder(string path)
+        {
+            Directory.Delete(path, true);
+        }
+
+        public bool DirectoryExists(string path)
+        {
+            return Directory.Exists(path);
+        }
+    }
+}

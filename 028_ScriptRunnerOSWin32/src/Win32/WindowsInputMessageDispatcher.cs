@@ -1,0 +1,6 @@
+namespace ScriptRunner.OS.Win32.Win32
+{
+    public class WindowsInputMessageDispatcher : IWindowsInputMessageDispatcher
+    {
+    }
+}
