@@ -1,0 +1,116 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Engine.ScriptSandbox;
+using Engine.ScriptSandbox.ScriptRunning;
+using Microsoft.CodeAnalysis;
+using SeldaFen.Automation.Win32.Web;
+using SeldaFen.Engine.ScriptBase;
+using SeldaFen.Engine.ScriptBase.Components;
+using Xunit;
+
+namespace Tests.Scripts
+{
+    /// <summary>
+    /// The engine's sandbox (006) running compiled scripts, as a host calls it.
+    /// </summary>
+    [Collection(DisplayCollection.Name)]
+    public class SandboxTests
+    {
+        /// <summary>
+        /// The runner's compiler, leaving out the test host's in-memory assemblies, which have no file to reference.
+        /// </summary>
+        private class TestHostScriptCompiler : SeldaFen.ScriptRunner.Compiler.ScriptCompiler
+        {
+            protected override MetadataReference[] GetReferences() =>
+                AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => (MetadataReference)MetadataReference.CreateFromFile(a.Location)).ToArray();
+        }
+
+        private static byte[] Compile(string classDeclaration)
+        {
+            // The compiler references the assemblies loaded so far, the script base among them.
+            _ = typeof(ScriptBase).Assembly;
+            var (errors, bytes) = new TestHostScriptCompiler().GenerateAssemblyBytes("using SeldaFen.Engine.ScriptBase; " + classDeclaration);
+            Assert.Empty(errors);
+            return bytes;
+        }
+
+        [Theory]
+        [InlineData("public class S : ScriptBase { void Execute() { StartTimer(\"Step\"); Wait(0.1); StopTimer(\"Step\"); CreateEvent(\"done\"); } }", false, ScriptResult.Ended, "")]
+        [InlineData("public class S : ScriptBase { void Execute() { Log(\"go\"); throw new System.InvalidOperationException(\"broken step\"); } }", false, ScriptResult.EndedWithErrors,
+            "An error occurred while running the script: 'broken step'")]
+        [InlineData("public class S : ScriptBase { void Execute() { Log(\"go\"); } }", true, ScriptResult.Abandoned, "")]
+        [InlineData("public class NotAScript { void Execute() { } }", false, ScriptResult.Abandoned,
+            "abandoned: The Engine could not load the script: The script binary does not contain a ScriptBase class")]
+        public void AnswersHowTheScriptEnded(string script, bool abortRequested, ScriptResult expected, string expectedErrors)
+        {
+            var results = new RecordedResults { ScriptAbortRequested = abortRequested };
+
+            var answer = new Sandbox().RunScript(Compile(script), new SandboxSettings(), results);
+
+            Assert.Equal(expected, answer);
+            Assert.Equal(expectedErrors, string.Join("; ", results.Errors));
+            Assert.Equal(expected == ScriptResult.Ended ? new[] { "step" } : new string[0], results.Measurements);
+        }
+
+        [Fact]
+        public void DrivesABrowserThroughALocalPage()
+        {
+            var port = FreePort();
+            var submitted = "";
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+                listener.Start();
+                var server = new Thread(() =>
+                {
+                    while (listener.IsListening)
+                    {
+                        HttpListenerContext context;
+                        try { context = listener.GetContext(); } catch (HttpListenerException) { return; }
+                        var isDone = context.Request.Url.AbsolutePath == "/done";
+                        if (isDone) submitted = context.Request.QueryString["name"];
+                        var page = isDone
+                            ? $"<html><head><title>Done</title></head><body><h1>Thanks {WebUtility.HtmlEncode(submitted)}</h1></body></html>"
+                            : "<html><head><title>Form</title></head><body><form action='/done'><input id='name' name='name'><button id='go'>Go</button></form></body></html>";
+                        var bytes = Encoding.UTF8.GetBytes(page);
+                        context.Response.ContentType = "text/html";
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                }) { IsBackground = true };
+                server.Start();
+
+                var settings = new SandboxSettings { ApplicationType = ApplicationTypes.Web, BrowserType = BrowserTypes.Chrome, CommandLine = "/usr/bin", WorkingFolder = $"http://127.0.0.1:{port}/form" };
+                var results = new RecordedResults();
+                var script = Compile(@"public class S : ScriptBase { void Execute() {
+                    StartBrowser(false, ""*/form"", 30);
+                    FindWebComponentBySelector(""#name"").Type(""Bob"", 6000);
+                    FindWebComponentBySelector(""#go"").Click();
+                    WaitForUrl(""*/done*"", ""submit"", 30);
+                    Log(""heading: "" + FindWebComponentBySelector(""h1"").Text);
+                    StopBrowser(); } }");
+
+                var answer = new Sandbox().RunScript(script, settings, results);
+
+                Assert.True(answer == ScriptResult.Ended, string.Join("; ", results.Errors));
+                Assert.Equal("Bob", submitted);
+                Assert.Equal(new[] { "page_load", "submit" }, results.Measurements);
+                Assert.Contains("chromedriver", results.Processes);
+                Assert.Contains(results.Logs, l => l.Contains("heading: Thanks Bob"));
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
