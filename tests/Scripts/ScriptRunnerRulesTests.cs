@@ -85,6 +85,38 @@ namespace Tests.Scripts
         }
 
         [Fact]
+        public void RegImport_AddsAndRemovesKeysAndValues()
+        {
+            using (var temp = new TempFolder())
+            {
+                var key = @"Software\ScriptsTests-" + Guid.NewGuid().ToString("N");
+                var reg = temp.File("Sample.reg", "Windows Registry Editor Version 5.00\n\n" +
+                    $"[HKEY_CURRENT_USER\\{key}\\Old]\n\"Gone\"=\"soon\"\n\n[-HKEY_CURRENT_USER\\{key}\\Old]\n\n" +
+                    $"[HKEY_CURRENT_USER\\{key}]\n@=\"default\"\n\"Path\"=\"C:\\\\Data \\\"x\\\"\"\n\"Count\"=dword:0000000a\n\"Bytes\"=hex:01,ff,\\\n  10\n\"Temp\"=\"x\"\n\"Temp\"=-\n");
+                var operatingSystem = new ServiceCollection()
+                    .AddDomainDependencies()
+                    .AddSingleton(new ScriptSettings("true", "/tmp", "Script.cs", "", new Dictionary<string, string>()))
+                    .BuildServiceProvider()
+                    .GetService<IComponentFactory>()
+                    .CreateOperatingSystem();
+
+                operatingSystem.RegImport(reg);
+
+                using (var imported = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(key))
+                {
+                    Assert.Equal("default", imported.GetValue(""));
+                    Assert.Equal("C:\\Data \"x\"", imported.GetValue("Path"));
+                    Assert.Equal(10, imported.GetValue("Count"));
+                    Assert.Equal(new byte[] { 1, 255, 16 }, imported.GetValue("Bytes"));
+                    Assert.Null(imported.GetValue("Temp"));
+                    Assert.Empty(imported.GetSubKeyNames());
+                }
+
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(key);
+            }
+        }
+
+        [Fact]
         public void ProcessRegistries_ReportAProcessThatHasAlreadyEnded()
         {
             using (var temp = new TempFolder())
