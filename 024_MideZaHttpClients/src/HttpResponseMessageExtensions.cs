@@ -43,9 +43,9 @@ namespace MideZa.HttpClients
             return number;
         }
 
-        public static async ValueTask EnsureStatusCode(this HttpResponseMessage response, bool ignore404NotFound = false)
+        public static async ValueTask EnsureStatusCode(this HttpResponseMessage response, bool ignore404NotFound = false, bool throwOnConflict = true)
         {
-            if (response.IsSuccessStatusCode)
+            if (response.IsSuccessStatusCode || response.StatusCode == HttpStatusCode.Conflict && !throwOnConflict)
                 return;
 
             if (response.StatusCode == HttpStatusCode.NotFound)

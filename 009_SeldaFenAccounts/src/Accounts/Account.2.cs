@@ -2,15 +2,11 @@ using System;
 
 namespace SeldaFen.Accounts.Accounts
 {
-    public sealed class Account
+    public sealed partial class Account
     {
         public Guid Id { get; set; }
-        public Guid AccountId { get; set; }
-        public string Username { get; set; }
         public string DomainName { get; set; }
         public Guid? EnvironmentId { get; set; } = null;
-        public Guid? DomainId { get; set; } = null;
-        public AccountStates? State { get; set; }
         public DateTime? LastModified { get; set; }
         public byte[] RowVersionId { get; set; }
         public Guid? LockOwner { get; set; }

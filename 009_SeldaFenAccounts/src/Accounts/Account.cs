@@ -6,7 +6,7 @@ namespace SeldaFen.Accounts.Accounts
     /// <summary>
     /// Account
     /// </summary>
-    public class Account
+    public partial class Account
     {
         /// <summary>
         /// Account ID

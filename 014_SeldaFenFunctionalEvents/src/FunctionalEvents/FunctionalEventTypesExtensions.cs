@@ -6,26 +6,26 @@ namespace SeldaFen.FunctionalEvents.FunctionalEvents
     {
         private static readonly Dictionary<FunctionalEventTypes, string> DefaultTitles = new Dictionary<FunctionalEventTypes, string>
         {
-            {FunctionalEventTypes.LauncherWentOffline, "Launcher went offline"},
+            {FunctionalEventTypes.LauncherOffline, "Launcher went offline"},
             {FunctionalEventTypes.ConnectionInitializationTimeout, "Connection Initialization Timeout"},
             {FunctionalEventTypes.LoginFailure, "Login failure"},
             {FunctionalEventTypes.SessionFailure, "Session failure"},
-            {FunctionalEventTypes.AppExecutionFailure, "Application failure"},
-            {FunctionalEventTypes.NoLaunchersFound, "There are currently no launchers available"},
+            {FunctionalEventTypes.ApplicationFailure, "Application failure"},
+            {FunctionalEventTypes.LauncherCapacityExceeded, "There are currently no launchers available"},
             {FunctionalEventTypes.AccountCapacityExceeded, "Account capacity exceeded"},
             {FunctionalEventTypes.ApplicationThresholdExceeded, "Application threshold exceeded"},
             {FunctionalEventTypes.EmailFailure, "Email failure"},
-            {FunctionalEventTypes.EnvironmentInit, "Engine could not determine its environment"},
-            {FunctionalEventTypes.UserEvent, "Script event"},
+            {FunctionalEventTypes.SessionDiscoveryError, "Engine could not determine its environment"},
+            {FunctionalEventTypes.ScriptEvent, "Script event"},
             {FunctionalEventTypes.LatencyThresholdExceeded, "Latency threshold exceeded"},
             {FunctionalEventTypes.LoginTimeThresholdExceeded, "Login time threshold exceeded"},
-            {FunctionalEventTypes.EmailSuccess, "Email success"},
-            {FunctionalEventTypes.LatencyThresholdReadError, "Error while reading latency"},
-            {FunctionalEventTypes.LoginTimeThresholdReadError, "Error while reading login time"},
-            {FunctionalEventTypes.EmailNotification, "Email notification"},
-            {FunctionalEventTypes.AccountIsDisabled, "Account is disabled"},
-            {FunctionalEventTypes.SessionEndedBeforeLauncherOnline, "Session request ended before engine became online"},
-            {FunctionalEventTypes.LauncherOfflineLicenseAvailable, "License limit has been reached"},
+            {FunctionalEventTypes.EmailSent, "Email success"},
+            {FunctionalEventTypes.LatencyMeasurementFailed, "Error while reading latency"},
+            {FunctionalEventTypes.LoginTimeMeasurementFailed, "Error while reading login time"},
+            {FunctionalEventTypes.EmailRequest, "Email notification"},
+            {FunctionalEventTypes.AccountDisabled, "Account is disabled"},
+            {FunctionalEventTypes.SessionRequestEndedBeforeEngineBecameOnline, "Session request ended before engine became online"},
+            {FunctionalEventTypes.LicenseSessionLimit, "License limit has been reached"},
         };
 
         public static string GetDefaultTitle(this FunctionalEventTypes type)

@@ -5,7 +5,7 @@ namespace SeldaFen.Accounts.Accounts.Credentials
     /// <summary>
     /// Login credentials
     /// </summary>
-    public class LoginCredentials
+    public partial class LoginCredentials
     {
         /// <summary>
         /// Account ID

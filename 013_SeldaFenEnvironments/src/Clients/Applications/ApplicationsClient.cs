@@ -1,6 +1,5 @@
 using MideZa.Core.Extensions.Uris;
 using MideZa.Core.MicroServiceClients;
-using SeldaFen.Environments.Environments.Applications;
 using System;
 using System.Threading.Tasks;
 

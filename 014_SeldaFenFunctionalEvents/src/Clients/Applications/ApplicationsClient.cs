@@ -1,7 +1,6 @@
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;
-using SeldaFen.FunctionalEvents.Applications;
 using MideZa.Core.Extensions.Uris;
 using MideZa.Core.MicroServiceClients;
 

@@ -4,18 +4,14 @@ using System.Collections.Generic;
 
 namespace SeldaFen.SessionRequests.Dtos.AppExecutions
 {
-    public class AppExecution : NewAppExecution
+    public partial class AppExecution : NewAppExecution
     {
-        public long Created { get; set; }
-
         public long? Ended { get; set; }
-
-        public string State { get; set; }
 
         public string FailureReason { get; set; }
     }
 
-    public class NewAppExecution
+    public partial class NewAppExecution
     {
         public Guid RequestId { get; set; }
 

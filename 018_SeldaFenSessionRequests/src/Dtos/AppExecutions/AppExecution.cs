@@ -2,7 +2,7 @@ namespace SeldaFen.SessionRequests.Dtos.AppExecutions
 {
     using System;
 
-    public class AppExecution
+    public partial class AppExecution
     {
         public Guid EnvironmentId { get; set; }
 

@@ -2,7 +2,7 @@ namespace SeldaFen.SessionRequests.Dtos.AppExecutions
 {
     using System;
 
-    public class NewAppExecution
+    public partial class NewAppExecution
     {
         public Guid AppId { get; set; }
 

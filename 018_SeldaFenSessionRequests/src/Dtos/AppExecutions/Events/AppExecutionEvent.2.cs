@@ -5,14 +5,12 @@ using System.Collections.Generic;
 
 namespace SeldaFen.SessionRequests.Dtos.AppExecutions.Events
 {
-    public class AppExecutionEvent : NewAppExecutionEvent
+    public partial class AppExecutionEvent : NewAppExecutionEvent
     {
-        public long Created { get; set; }
-
         public string FailureReason { get; set; }
     }
 
-    public class NewAppExecutionEvent
+    public partial class NewAppExecutionEvent
     {
         public Guid AppExecutionId { get; set; }
 

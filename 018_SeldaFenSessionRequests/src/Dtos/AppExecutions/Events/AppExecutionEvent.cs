@@ -2,7 +2,7 @@ namespace SeldaFen.SessionRequests.Dtos.AppExecutions.Events
 {
     using System;
 
-    public class AppExecutionEvent
+    public partial class AppExecutionEvent
     {
         public Guid AppExecutionId { get; set; }
 

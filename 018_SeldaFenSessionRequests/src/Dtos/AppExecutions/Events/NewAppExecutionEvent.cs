@@ -2,7 +2,7 @@ namespace SeldaFen.SessionRequests.Dtos.AppExecutions.Events
 {
     using System.ComponentModel.DataAnnotations;
 
-    public class NewAppExecutionEvent
+    public partial class NewAppExecutionEvent
     {
         [Required]
         public AppExecutionEvents EventId { get; set; }

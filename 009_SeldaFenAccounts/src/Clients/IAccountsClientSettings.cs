@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.Accounts.Clients
+{
+    public interface IAccountsClientSettings : IClientSettings
+    {
+    }
+}

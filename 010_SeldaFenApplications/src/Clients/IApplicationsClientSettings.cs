@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.Applications.Clients
+{
+    public interface IApplicationsClientSettings : IClientSettings
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.Environments.Clients
+{
+    public interface IEnvironmentsClientSettings : IClientSettings
+    {
+    }
+}

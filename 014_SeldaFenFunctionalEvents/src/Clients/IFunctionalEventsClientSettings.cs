@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.FunctionalEvents.Clients
+{
+    public interface IFunctionalEventsClientSettings : IClientSettings
+    {
+    }
+}

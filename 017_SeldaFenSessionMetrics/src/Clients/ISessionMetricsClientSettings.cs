@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.SessionMetrics.Clients
+{
+    public interface ISessionMetricsClientSettings : IClientSettings
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.SessionRequests.Clients
+{
+    public interface ISessionRequestsClientSettings : IClientSettings
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.SystemConfiguration.Clients
+{
+    public interface ISystemConfigurationClientSettings : IClientSettings
+    {
+    }
+}

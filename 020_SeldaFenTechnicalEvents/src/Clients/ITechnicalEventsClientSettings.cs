@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.TechnicalEvents.Clients
+{
+    public interface ITechnicalEventsClientSettings : IClientSettings
+    {
+    }
+}

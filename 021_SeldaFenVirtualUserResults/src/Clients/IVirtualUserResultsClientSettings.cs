@@ -1,0 +1,8 @@
+using MideZa.Core.MicroServiceClients;
+
+namespace SeldaFen.VirtualUserResults.Clients
+{
+    public interface IVirtualUserResultsClientSettings : IClientSettings
+    {
+    }
+}
