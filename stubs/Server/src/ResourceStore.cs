@@ -143,7 +143,7 @@ namespace Stubs.Server
                 foreach (var property in update.Properties())
                     Set(stored, property.Name, property.Value);
             else
-                entry.Json = request.Json;
+                entry.Json = request.Json is JObject item ? WithoutNulls(item) : request.Json;
 
             return reply ?? Reply.Of(200, entry.Json);
         }
@@ -209,7 +209,7 @@ namespace Stubs.Server
 
         private Entry Add(string resource, IEnumerable<(string Name, string Value)> parents, JToken json, StoredFile file)
         {
-            var item = json == null || json.Type == JTokenType.Null ? new JObject() : json as JObject;
+            var item = json == null || json.Type == JTokenType.Null ? new JObject() : WithoutNulls(json as JObject);
             foreach (var parent in parents.Where(parent => item != null))
                 Set(item, IdName(parent.Name), parent.Value);
 
@@ -312,13 +312,20 @@ namespace Stubs.Server
                 : name;
         }
 
+        /// <summary>
+        /// Sets a field; a null removes it (a null is a value the client left unset, not one the item holds).
+        /// </summary>
         private static void Set(JObject item, string name, JToken value)
         {
-            var property = item.Properties().FirstOrDefault(p => Same(p.Name, name));
-            if (property != null)
-                property.Value = value;
-            else
+            item.Properties().FirstOrDefault(p => Same(p.Name, name))?.Remove();
+            if (value.Type != JTokenType.Null)
                 item[name] = value;
+        }
+
+        private static JObject WithoutNulls(JObject item)
+        {
+            item?.Properties().Where(p => p.Value.Type == JTokenType.Null).ToList().ForEach(p => p.Remove());
+            return item;
         }
 
         private static string Text(JToken token) =>

@@ -36,7 +36,7 @@ namespace Stubs.Server
         /// </summary>
         public static ServerSettings Load(string[] args)
         {
-            var folder = Path.GetDirectoryName(typeof(ServerSettings).Assembly.Location);
+            var folder = AppDomain.CurrentDomain.BaseDirectory;
             var configuration = new ConfigurationBuilder()
                 .AddJsonFile(Path.Combine(folder, FileName), optional: true)
                 .AddCommandLine(args ?? new string[0])
