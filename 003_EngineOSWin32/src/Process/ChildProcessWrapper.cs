@@ -146,7 +146,15 @@ namespace Engine.OS.Win32.Process
                 }
 
                 // Kill child processes
-                KillAllProcessesSpawnedBy((uint) _processId, _processStartTime);
+                try
+                {
+                    KillAllProcessesSpawnedBy((uint) _processId, _processStartTime);
+                }
+                catch (NotImplementedException ex)
+                {
+                    // Mono's System.Management lists no processes: the process itself is still stopped below.
+                    _logger.LogWarning($"Could not list the child processes of {processName}: {ex.Message}");
+                }
 
                 // The process itself may be killed by the child as well.
                 if (_internalProcess != null && !_internalProcess.HasExited)

@@ -40,9 +40,17 @@ namespace Engine.OS.Win32.Process
         #region Private Members
         private static bool ProcessMatchesNameAndSessionId(Process process, string processName, int sessionId)
         {
-            return process.SessionId == sessionId && processName
-                       .Split(';')
-                       .Any(p => p.Equals(process.ProcessName, StringComparison.InvariantCultureIgnoreCase));
+            try
+            {
+                return process.SessionId == sessionId && processName
+                           .Split(';')
+                           .Any(p => p.Equals(process.ProcessName, StringComparison.InvariantCultureIgnoreCase));
+            }
+            catch (InvalidOperationException)
+            {
+                // Under Mono a process that ended while the list was read answers neither its session nor its name.
+                return false;
+            }
         }
 
         private DateTime GetProcessStartTime(Process process)

@@ -146,8 +146,16 @@ namespace Engine.OS.Win32.RegistryReader
             IntPtr intPtr =  IntPtr.Zero;
             StringBuilder stringBuilder;
 
-            if (RegQueryInfoKey((UIntPtr)(ulong)key.Handle.DangerousGetHandle().ToInt64(), out stringBuilder, ref nCount, intPtr, out _, out _, out _, out _, out _, out _, out _, ref lastWrite) != 0)
+            try
             {
+                if (RegQueryInfoKey((UIntPtr)(ulong)key.Handle.DangerousGetHandle().ToInt64(), out stringBuilder, ref nCount, intPtr, out _, out _, out _, out _, out _, out _, out _, ref lastWrite) != 0)
+                {
+                    return null;
+                }
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's file-backed registry has no key handles.
                 return null;
             }
 
