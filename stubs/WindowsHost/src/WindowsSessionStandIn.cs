@@ -56,7 +56,8 @@ namespace WindowsHost
         public RemoteSessionInfo RemoteSession =>
             new RemoteSessionInfo(_hostData.Read()["remotingProtocol"]?.ToObject<RemotingProtocol>() ?? RemotingProtocol.None);
 
-        public bool IsWindows7 => _machineSession.IsWindows7;
+        // This machine runs no Windows, and a Linux kernel 6.1 must not read as Windows 7 (NT 6.1).
+        public bool IsWindows7 => false;
 
         public void Restart()
         {
