@@ -31,6 +31,7 @@ public class SampleScript : ScriptBase
         var listing = ShellExecute("ls -R " + folder, folder, true, 10);
         StopTimer("shell");
         Log("ls ended with exit code " + listing.ProcessExitCode);
+        RemoveFolder(folder);
         var second = ShellExecute("xmessage -title \"Second dialog\" -buttons OK:3 \"Click OK\"", "", false);
 
         Wait(GetNumericParameterValue("wait_seconds"), true, "Waiting before the clicks");

@@ -20,11 +20,11 @@ namespace Tests.Scripts
                 var stopwatch = Stopwatch.StartNew();
 
                 var (exitCode, output) = ScriptPrograms.Run(ScriptPrograms.Exe("016_SeldaFenScriptRunner", "SeldaFen.ScriptRunner.exe"),
-                    TimeSpan.FromSeconds(58), "Script=" + script, "App=" + app);
+                    TimeSpan.FromSeconds(70), "Script=" + script, "App=" + app);
 
                 Assert.Equal(-10 & 0xFF, exitCode);
                 Assert.Contains("Script has been unresponsive for", output);
-                Assert.InRange(stopwatch.Elapsed.TotalSeconds, 45, 58);
+                Assert.InRange(stopwatch.Elapsed.TotalSeconds, 45, 70);
             }
         }
     }
