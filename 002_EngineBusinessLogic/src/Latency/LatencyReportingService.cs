@@ -5,7 +5,6 @@ using Engine.Resources;
 using SeldaFen.SessionMetrics.Clients.Latencies;
 
 using SeldaFen.SessionMetrics.Latencies;
-using SeldaFen.SessionMetrics.Loggin;
 using MideZa.Core.Time;
 using Microsoft.Extensions.Logging;
 using System;

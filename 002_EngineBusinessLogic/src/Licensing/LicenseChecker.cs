@@ -21,7 +21,7 @@ namespace Engine.BusinessLogic.Licensing
         public async Task<bool> HasValidLicenseAsync()
         {
             var validationState = await GetLicenseValidationState();
-            return validationState?.State == LicenseValidationStates.LicenseValid;
+            return validationState?.State == LicenseValidationStates.Valid;
         }
 
         private async Task<LicenseValidationState> GetLicenseValidationState()

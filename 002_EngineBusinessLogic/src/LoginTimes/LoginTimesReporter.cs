@@ -7,12 +7,12 @@ using Engine.BusinessLogic.Time;
 using Engine.OS.Win32.LoginTimes;
 using Engine.Resources;
 using SeldaFen.SessionMetrics.Clients.LoginTimes;
-using SeldaFen.SessionMetrics.Loggin;
 using SeldaFen.SessionMetrics.LoginTimes;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using LoginStepIds = SeldaFen.SessionMetrics.LoginTimes.LoginStepIds;
 
 namespace Engine.BusinessLogic.LoginTimes
 {
@@ -95,7 +95,7 @@ namespace Engine.BusinessLogic.LoginTimes
 
                 DateTime localStartTime = _timeService.GetLocalTimeFromServerTime(connectionStartTime.Value);
 
-                _logger.LogTrace(TextResources.LoginTimesReporter.LogConnectionTime(connectionStartTime: localStartTime));
+                _logger.LogTrace(TextResources.LoginTimesReporter.LogConnectionTime(localStartTime));
 
                 string shellExecutable = _sessionManagement.Session.GetShellExecutablePropertyValue();
 

@@ -64,6 +64,7 @@ namespace Engine.BusinessLogic.Results
             {
                 var file = await _contentFilesClient.GetContentFile($"scriptcontent/{path.TrimStart('/')}");
 
+                _fileSystemWrapper.CreateDirectory(Path.GetDirectoryName(cachedPath));
                 _fileSystemWrapper.WriteAllBytes(cachedPath, file.Content);
                 _logger.LogInformation($"Downloaded file {path} with filename {file.Filename} and content type {file.ContentType}");
 

@@ -17,6 +17,7 @@ using SeldaFen.FunctionalEvents.FunctionalEvents.Properties;
 using MideZa.Core.MicroServiceClients;
 using MideZa.Core.Time;
 using Microsoft.Extensions.Logging;
+using FunctionalEventPropertyTypes = SeldaFen.FunctionalEvents.FunctionalEventPropertyTypes;
 
 namespace Engine.BusinessLogic.Results
 {
@@ -153,7 +154,7 @@ namespace Engine.BusinessLogic.Results
             var failureEvent = new NewFunctionalEvent
             {
                 Created = _timeService.GetCurrentTime(),
-                EventType = FunctionalEventTypes.LVSCustomEngineEvent,
+                EventType = FunctionalEventTypes.ScriptEvent,
                 TestRunId = session.SessionRequest?.TestRunId,
                 Title = title,
                 Properties = GetProperties(session, request, title, description),
@@ -170,7 +171,7 @@ namespace Engine.BusinessLogic.Results
                 EnvironmentId = session.EnvironmentId,
                 TestRunId = session.SessionRequest?.TestRunId,
                 Title = title,
-                EventType = FunctionalEventTypes.LVSDetectAndMeasureFailed,
+                EventType = FunctionalEventTypes.LoginTimeMeasurementFailed,
                 Properties = GetProperties(session, null, null, description)
             };
             await PostFunctionalEvent(failureEvent);
@@ -184,7 +185,7 @@ namespace Engine.BusinessLogic.Results
                 EnvironmentId = session.EnvironmentId,
                 TestRunId = session.SessionRequest?.TestRunId,
                 Title = title,
-                EventType = FunctionalEventTypes.LVSLatencyMeasurementFailed,
+                EventType = FunctionalEventTypes.LatencyMeasurementFailed,
                 Properties = GetProperties(session, null, null, description)
             };
             await PostFunctionalEvent(failureEvent);
@@ -224,17 +225,17 @@ namespace Engine.BusinessLogic.Results
             var contentId = await SaveContent(Encoding.UTF8.GetBytes(scriptLog), fileName, ContentTypes.Log, contentProperties);
             if (contentId != null)
             {
-                var logFileProperty = CreateProperty(FunctionalEventPropertyTypes.LogFileId, contentId.ToString());
+                var logFileProperty = CreateProperty(FunctionalEventPropertyTypes.LogFile, contentId.ToString());
                 functionalEventProperties.Add(logFileProperty);
             }
         }
 
         private async Task AddScreenshotProperty(IList<NewFunctionalEventProperty> functionalEventProperties, byte[] screenshotBytes, string fileName, List<ContentProperty> contentProperties)
         {
-            var contentId = await SaveContent(screenshotBytes, fileName, ContentTypes.Jpeg, contentProperties);
+            var contentId = await SaveContent(screenshotBytes, fileName, ContentTypes.Screenshot, contentProperties);
             if (contentId != null)
             {
-                var property = CreateProperty(FunctionalEventPropertyTypes.ScreenshotFileId, contentId.ToString());
+                var property = CreateProperty(FunctionalEventPropertyTypes.Screenshot, contentId.ToString());
                 functionalEventProperties.Add(property);
             }
         }
@@ -251,9 +252,9 @@ namespace Engine.BusinessLogic.Results
                 ContentProperties = contentProperties.ToArray()
             };
 
-            if (type == ContentTypes.Jpeg)
+            if (type == ContentTypes.Screenshot)
             {
-                newContent.Purpose = Purposes.PostedFromEngine; //because screenshots are also uploaded from the App
+                newContent.Purpose = Purposes.FunctionalEventScreenshot; //because screenshots are also uploaded from the App
             }
 
             try
@@ -272,8 +273,8 @@ namespace Engine.BusinessLogic.Results
         {
             return new[]
                 {
-                    CreateProperty(FunctionalEventPropertyTypes.ClientHostName, _windowsSession.HostName),
-                    CreateProperty(FunctionalEventPropertyTypes.UserName, $"{_windowsSession.Domain}/{_windowsSession.UserName}"),
+                    CreateProperty(FunctionalEventPropertyTypes.Target, _windowsSession.HostName),
+                    CreateProperty(FunctionalEventPropertyTypes.AccountName, $"{_windowsSession.Domain}/{_windowsSession.UserName}"),
                     CreateProperty(FunctionalEventPropertyTypes.Description, GetValidatedPropertyValue(eventDescription))
                 };
         }
@@ -308,12 +309,12 @@ namespace Engine.BusinessLogic.Results
         {
             var propList = new List<NewFunctionalEventProperty>(new[]
             {
-                CreateProperty(FunctionalEventPropertyTypes.ClientHostName, _windowsSession.HostName)
+                CreateProperty(FunctionalEventPropertyTypes.Target, _windowsSession.HostName)
             });
 
             if (!string.IsNullOrEmpty(session.LauncherName))
             {
-                propList.Add(CreateProperty(FunctionalEventPropertyTypes.LauncherName, session.LauncherName));
+                propList.Add(CreateProperty(FunctionalEventPropertyTypes.Launcher, session.LauncherName));
             }
 
             if (session.AccountId != Guid.Empty)

@@ -354,7 +354,7 @@ namespace Engine.BusinessLogic.Results
     {
       return !process.ProcessHasExited &&
              process.ProcessName == child.Name &&
-             process.CreationTime > _scriptStartTime;
+             process.CreationTime?.ToUniversalTime() > _scriptStartTime;
     }
 
     private void ReportKilledProcesses(IChildProcessWrapper childProcess)

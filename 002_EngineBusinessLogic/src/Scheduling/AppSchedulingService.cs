@@ -206,13 +206,13 @@ namespace Engine.BusinessLogic.Scheduling
 
                 switch (scriptResult)
                 {
-                    case ScriptResult.ExecuteWithResult:
+                    case ScriptResult.Ended:
                         await _sessionManagement.OnAppExecutionSucceeded();
                         break;
-                    case ScriptResult.ScriptExecutionFailed:
+                    case ScriptResult.Abandoned:
                         _logger.LogWarning("Script execution was abandoned");
                         break;
-                    case ScriptResult.ExecuteWithFail:
+                    case ScriptResult.EndedWithErrors:
                         await _sessionManagement.OnAppExecutionFailed();
                         break;
                     default:
@@ -233,13 +233,13 @@ namespace Engine.BusinessLogic.Scheduling
             bool postAppStartScreenShots = false;
             switch (_sessionManagement.Session.SessionRequest.TestType)
             {
-                case SeldaFen.SessionRequests.Dtos.Requests.TestTypes.EnvironmentBased:
+                case SeldaFen.SessionRequests.Dtos.Requests.TestTypes.Continuous:
                 {
                     schedule = await _schedulesClient.GetById(scheduleId).ConfigureAwait(false);
                     scriptConfigurations = await _scriptConfigurationsClient.GetAllByScheduleId(scheduleId).ConfigureAwait(false);
                 }
                     break;
-                case SeldaFen.SessionRequests.Dtos.Requests.TestTypes.LoadTest:
+                case SeldaFen.SessionRequests.Dtos.Requests.TestTypes.Load:
                 {
                     if (!_sessionManagement.Session.SessionRequest.TestRunId.HasValue)
                     {
@@ -258,14 +258,14 @@ namespace Engine.BusinessLogic.Scheduling
                     schedule = new SeldaFen.Environments.Schedules.Schedule
                                             {
                                                 EnvironmentId = testRun.Environment.Id,
-                                                IsEnabled = testRun.State != SeldaFen.LoadTests.Contract.TestState.Stopped,
+                                                IsEnabled = testRun.State != SeldaFen.LoadTests.Contract.TestState.Completed,
                                                 IsRepeatEnabled = true,
                                                 IsWaitBeforeRepeatEnabled = true,
                                                 NumberOfSessions = testRun.Environment.Schedule.NumberOfSessions,
                                                 RampUpDurationInMinutes = testRun.Environment.Schedule.RampUpDurationInMinutes,
                                                 RepeatCount = Infinite,
                                                 ScheduleId = testRun.Environment.Schedule.Id,
-                                                ScheduleType = SeldaFen.Environments.Schedules.ScheduleTypes.AllLaunchersExecuteAppsConcurrently,
+                                                ScheduleType = SeldaFen.Environments.Schedules.ScheduleTypes.ConcurrentSessions,
                                                 TestDurationInMinutes = testRun.Environment.Schedule.TestDurationInMinutes,
                                                 WaitBeforeRepeat = testRun.Environment.Schedule.WaitBeforeRepeatInSeconds
                                             };
@@ -281,7 +281,7 @@ namespace Engine.BusinessLogic.Scheduling
                     loadTestStartTime = testRun.Started;
                 }
                     break;
-                case SeldaFen.SessionRequests.Dtos.Requests.TestTypes.ApplicationTest:
+                case SeldaFen.SessionRequests.Dtos.Requests.TestTypes.Application:
                 {
                     if (!_sessionManagement.Session.SessionRequest.TestRunId.HasValue)
                     {
@@ -293,13 +293,13 @@ namespace Engine.BusinessLogic.Scheduling
                                             {
                                                 EnvironmentId = appTestRun.Environment.EnvironmentId,
                                                 ScheduleId = appTestRun.Environment.Schedule.ScheduleId,
-                                                IsEnabled = appTestRun.State == SeldaFen.Environments.TestRuns.TestState.Running,
+                                                IsEnabled = appTestRun.State == SeldaFen.Environments.TestRuns.TestState.Created,
                                                 RestartOnComplete = appTestRun.Environment.Schedule.RestartOnComplete,
                                                 IsRepeatEnabled = false,
                                                 IsWaitBeforeRepeatEnabled = false,
                                                 NumberOfSessions = 1,
                                                 RepeatCount = 1,
-                                                ScheduleType = appTestRun.Environment.Connector.ConnectorId.NeedsDesktopSchedule() ? SeldaFen.Environments.Schedules.ScheduleTypes.OnEverySessionExecuteAppsUntilDesktopCanBeSeen : SeldaFen.Environments.Schedules.ScheduleTypes.OnEverySessionExecuteApps
+                                                ScheduleType = appTestRun.Environment.Connector.ConnectorId.NeedsDesktopSchedule() ? SeldaFen.Environments.Schedules.ScheduleTypes.DesktopApplicationTest : SeldaFen.Environments.Schedules.ScheduleTypes.ApplicationTest
                                             };
                     scriptConfigurations = appTestRun.Environment.ScriptConfigurations;
                     postAppStartScreenShots = appTestRun.Environment.Schedule.IncludeSuccessfulApplications;

@@ -71,7 +71,7 @@ namespace Engine.BusinessLogic.SessionManagement
             if (environment == null)
             {
                 var errorString = Resources.TextResources.SessionManagement.EnvironmentCannotBeFound(environmentString);
-                await _functionalEventReportingService.ReportSessionDiscoveryError(_ => errorString, FunctionalEventTypes.ApplicationTestStartupFailure);
+                await _functionalEventReportingService.ReportSessionDiscoveryError(_ => errorString, FunctionalEventTypes.SessionDiscoveryError);
                 throw new Exception(errorString);
             }
             _progressViewModel.EnvironmentName = environment.Name;
@@ -81,11 +81,11 @@ namespace Engine.BusinessLogic.SessionManagement
                 var testRunId = await CreateTestRun(environment)
                     .ConfigureAwait(false);
 
-                return await CreateSessionRequest(environment, TestTypes.ApplicationTest, testRunId)
+                return await CreateSessionRequest(environment, TestTypes.Application, testRunId)
                     .ConfigureAwait(false);
             }
 
-            if (environment.Schedule.ScheduleType == ScheduleTypes.Peakload)
+            if (environment.Schedule.ScheduleType == ScheduleTypes.Desktop)
             {
                 return await CreateSessionRequest(environment, TestTypes.Continuous, null)
                    .ConfigureAwait(false);
@@ -95,10 +95,10 @@ namespace Engine.BusinessLogic.SessionManagement
         }
         private async Task<Guid> CreateTestRun(Environment environment)
         {
-            var runningTestRuns = await _appTestRunsClient.GetTestRuns(new[] { TestState.PreBenchmark, TestState.PostBenchmark },
+            var runningTestRuns = await _appTestRunsClient.GetTestRuns(new[] { TestState.Created, TestState.TestRunEnded },
                 environment.EnvironmentId,
-                pagination: SeldaFen.Environments.PaginationOptions.Create(TestRunSortKey.StartTime, SortOrder.Ascending, int.MaxValue),
-                include: TestRunIncludeOptions.None)
+                paginationOptions: SeldaFen.Environments.PaginationOptions.Create(TestRunSortKey.Created, SortOrder.Ascending, int.MaxValue),
+                includeOptions: TestRunIncludeOptions.None)
                 .ConfigureAwait(false);
 
             if (runningTestRuns.Items.Any())
@@ -154,7 +154,7 @@ namespace Engine.BusinessLogic.SessionManagement
                 EnvironmentId = e.EnvironmentId,
                 ScheduleId = e.Schedule.ScheduleId,
                 RequestId = requestId,
-                State = SessionRequestStates.InstanceAssigned,
+                State = SessionRequestStates.ConnectionRequested,
                 TestType = testType,
                 TestRunId = testRunId
             }, e);

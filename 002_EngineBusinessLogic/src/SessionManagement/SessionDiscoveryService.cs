@@ -52,7 +52,7 @@ namespace Engine.BusinessLogic.SessionManagement
 
             if (account == null)
             {
-                await _functionalEventReportingService.ReportSessionDiscoveryError(accountName => TextResources.SessionManagement.AccountCannotBeFound(accountName), FunctionalEventTypes.TechnicalException);
+                await _functionalEventReportingService.ReportSessionDiscoveryError(accountName => TextResources.SessionManagement.AccountCannotBeFound(accountName), FunctionalEventTypes.SessionDiscoveryError);
                 throw GettingAccountException();
             }
 
@@ -63,23 +63,23 @@ namespace Engine.BusinessLogic.SessionManagement
             {
                 await SafeEnableAccount(account);
 
-                await _functionalEventReportingService.ReportSessionDiscoveryError(accountName => TextResources.SessionManagement.AccountWasDisabled(account.GetFriendlyName()), FunctionalEventTypes.TechnicalException);
+                await _functionalEventReportingService.ReportSessionDiscoveryError(accountName => TextResources.SessionManagement.AccountWasDisabled(account.GetFriendlyName()), FunctionalEventTypes.SessionDiscoveryError);
                 throw GettingAccountException();
             }
 
             var sessionRequest = await _sessionRequestsService.GetExpectedSessionRequestByAccount(account.AccountId);
             if (sessionRequest == null)
             {
-                await _functionalEventReportingService.ReportSessionDiscoveryError(accountName => TextResources.SessionManagement.SessionRequestCannotBeFound(accountName), FunctionalEventTypes.TechnicalException);
+                await _functionalEventReportingService.ReportSessionDiscoveryError(accountName => TextResources.SessionManagement.SessionRequestCannotBeFound(accountName), FunctionalEventTypes.SessionDiscoveryError);
                 throw CreateSessionDiscoveryFailedException();
             }
 
             _logger.LogInformation(TextResources.SessionManagement.SessionRequestStateResultAndRequestId(
                     sessionRequest.State, sessionRequest.Result, sessionRequest.RequestId));
 
-            if (sessionRequest.State == SessionRequestStates.Cancelled)
+            if (sessionRequest.State == SessionRequestStates.SessionAborted)
             {
-                await _functionalEventReportingService.ReportSessionDiscoveryError(accountName => TextResources.SessionManagement.SessionRequestEndedBeforeEngineBecameOnline(accountName), FunctionalEventTypes.LoadTestCancelled, sessionRequest.TestRunId);
+                await _functionalEventReportingService.ReportSessionDiscoveryError(accountName => TextResources.SessionManagement.SessionRequestEndedBeforeEngineBecameOnline(accountName), FunctionalEventTypes.SessionRequestEndedBeforeEngineBecameOnline, sessionRequest.TestRunId);
 
                 throw CreateSessionDiscoveryFailedException();
             }
@@ -93,7 +93,7 @@ namespace Engine.BusinessLogic.SessionManagement
             {
                 await _accountEventsClient.AddAccountEvent(account.AccountId, new NewAccountEvent
                 {
-                    EventType = AccountEvents.Enabled
+                    EventType = AccountEvents.Enable
                 });
             }
             catch (Exception ex)

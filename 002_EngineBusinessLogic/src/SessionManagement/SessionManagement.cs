@@ -183,7 +183,7 @@ namespace Engine.BusinessLogic.SessionManagement
         {
             var sessionRequest = await SafeGetSessionRequest();
 
-            if (sessionRequest == null || sessionRequest.State != SessionRequestStates.Active)
+            if (sessionRequest == null || sessionRequest.State != SessionRequestStates.SessionStarted)
             {
                 _logger.LogInformation(TextResources.SessionManagement.InvalidSessionRequestDetected());
 
@@ -223,12 +223,13 @@ namespace Engine.BusinessLogic.SessionManagement
                 await SendConnectionEndedIfDesktopMode();
             }
 
+            IsSessionRunning = false;
             Exit();
         }
 
         public Task RemoteSessionDisconnected()
         {
-            return _sessionDisconnectReported ? Task.CompletedTask : PostSessionRequestEvent(SessionRequestEvents.Cancelled, SessionRequestStates.EngineOnline);
+            return _sessionDisconnectReported ? Task.CompletedTask : PostSessionRequestEvent(SessionRequestEvents.RemoteSessionDisconnected, SessionRequestStates.SessionStarted);
         }
 
         private async Task PostSessionRequestEvent(SessionRequestEvents @event, params SessionRequestStates[] expectedStates)
@@ -298,7 +299,7 @@ namespace Engine.BusinessLogic.SessionManagement
             try
             {
                 _logger.LogInformation(TextResources.SessionManagement.AppExecutionFailed(CurrentAppExecution.AppExecutionId));
-                await PostAppExecutionEvent(AppExecutionEvents.Failed);
+                await PostAppExecutionEvent(AppExecutionEvents.Failure);
             }
             catch (Exception ex)
             {
@@ -319,7 +320,7 @@ namespace Engine.BusinessLogic.SessionManagement
             try
             {
                 _logger.LogInformation(TextResources.SessionManagement.AppExecutionSucceeded(CurrentAppExecution.AppExecutionId));
-                await PostAppExecutionEvent(AppExecutionEvents.Succeeded);
+                await PostAppExecutionEvent(AppExecutionEvents.Success);
             }
             catch
             {
@@ -331,7 +332,7 @@ namespace Engine.BusinessLogic.SessionManagement
         {
             if (Session.IsDesktopMode)
             {
-                if (Schedule.RestartAfterCompletion)
+                if (Schedule?.RestartAfterCompletion == true)
                 {
                     _logger.LogInformation(TextResources.SessionManagement.ScheduleCompleteRestarting());
                     WindowsSession.Restart();
@@ -361,7 +362,7 @@ namespace Engine.BusinessLogic.SessionManagement
             {
                 var eventOnSessionRequest = new NewSessionRequestEvent
                 {
-                    Event = SessionRequestEvents.DesktopModeEngineOffline
+                    Event = SessionRequestEvents.ConnectionEnded
                 };
                 await _sessionRequestEventsService.AddSessionRequestEvent(Session.SessionId, eventOnSessionRequest);
             }
@@ -388,7 +389,7 @@ namespace Engine.BusinessLogic.SessionManagement
         {
             var verifiedAppExecutionState = await _appExecutionsService.GetAppExecutionById(appExecutionId);
 
-            if (verifiedAppExecutionState.State == AppExecutionStates.Running)
+            if (verifiedAppExecutionState.State == AppExecutionStates.Created)
             {
                 throw ex;
             }

@@ -74,14 +74,14 @@ namespace Engine.BusinessLogic.SessionManagement
 
             var newTechnicalEvent = new NewTechnicalEvent
             {
-                EventType = TechnicalEventTypes.TimeOut,
+                EventType = TechnicalEventTypes.SessionFailure,
                 Timestamp = _timeService.GetCurrentTime(),
                 Title = TextResources.SessionManagement.SessionSynchronizationFailed(),
                 Properties = new[]
                 {
                     new NewTechnicalEventProperty
                     {
-                        PropertyType = TechnicalEventPropertyTypes.RequestId,
+                        PropertyType = TechnicalEventPropertyTypes.SessionRequestId,
                         Value = discoveredSession.SessionRequest.RequestId.ToString()
                     },
                     new NewTechnicalEventProperty
@@ -91,22 +91,22 @@ namespace Engine.BusinessLogic.SessionManagement
                     },
                     new NewTechnicalEventProperty
                     {
-                        PropertyType = TechnicalEventPropertyTypes.AccountInformation,
+                        PropertyType = TechnicalEventPropertyTypes.Account,
                         Value = account.ToFullNameString()
                     },
                     new NewTechnicalEventProperty
                     {
-                        PropertyType = TechnicalEventPropertyTypes.ReportedBy,
+                        PropertyType = TechnicalEventPropertyTypes.Source,
                         Value = "Engine"
                     },
                     new NewTechnicalEventProperty
                     {
-                        PropertyType = TechnicalEventPropertyTypes.TechnicalReason,
+                        PropertyType = TechnicalEventPropertyTypes.Description,
                         Value = TextResources.SessionManagement.SessionTimedOutAfter($"{timeoutInMinutes} minutes")
                     },
                     new NewTechnicalEventProperty
                     {
-                        PropertyType = TechnicalEventPropertyTypes.ExpertHint,
+                        PropertyType = TechnicalEventPropertyTypes.Suggestion,
                         Value = TextResources.SessionManagement.VerifySessionWorkerIsRunning()
                     }
                 }

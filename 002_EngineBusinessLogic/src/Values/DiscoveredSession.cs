@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SeldaFen.Environments.Environments;
-using SeldaFen.SessionRequests.Dtos.Configuration;
 using SeldaFen.Environments.Environments.Properties;
 using SeldaFen.SessionRequests.Dtos.Requests;
 using Environment = SeldaFen.Environments.Environments.Environment;
@@ -12,9 +11,9 @@ namespace Engine.BusinessLogic.Values
     public class DiscoveredSession : IDiscoveredSession
     {
         private static readonly SessionRequestStates[] validStates = {
-            SessionRequestStates.ConnectionProvided,
-            SessionRequestStates.InstanceAssigned,
-            SessionRequestStates.Running
+            SessionRequestStates.ConnectionSucceeded,
+            SessionRequestStates.ConnectionRequested,
+            SessionRequestStates.SessionStarted
         };
 
         public DiscoveredSession(SessionRequest sessionRequest, Environment environment)
@@ -34,7 +33,7 @@ namespace Engine.BusinessLogic.Values
         public DateTime? ConnectionStartTime => SessionRequest.ConnectionStartTime;
         public Environment Environment { get; }
         public SessionRequest SessionRequest { get; }
-        public bool MustReportLatency => SessionRequest != null && SessionRequest.TestType != TestTypes.PeakLoad;
+        public bool MustReportLatency => SessionRequest != null && SessionRequest.TestType != TestTypes.Load;
         public bool SessionAborted => SessionRequest == null || !validStates.Contains(SessionRequest.State);
         public Dictionary<string, string> EnvironmentProperties { get; }
     }

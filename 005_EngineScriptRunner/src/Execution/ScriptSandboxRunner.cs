@@ -14,6 +14,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using Process = System.Diagnostics.Process;
 
 namespace Engine.ScriptRunner.Execution
 {
@@ -40,7 +41,7 @@ namespace Engine.ScriptRunner.Execution
         }
 
         /// <summary>
-        /// Any exception from setup or the sandbox run is reported and returned as Fail, never
+        /// Any exception from setup or the sandbox run is reported and returned as EndedWithErrors, never
         /// rethrown.
         /// </summary>
         public async Task<ScriptResult> RunScript(Guid appId, Guid environmentId, Guid accountId, DateTime? endTime,
@@ -56,7 +57,7 @@ namespace Engine.ScriptRunner.Execution
                 scriptData.EndTime = endTime;
 
                 // Parameter ids must be unique, because a duplicate ScriptParameterId makes
-                // ToDictionary throw, which ends as Fail. GetBrowserType is evaluated before the
+                // ToDictionary throw, which ends as EndedWithErrors. GetBrowserType is evaluated before the
                 // settings exist, so an unknown type fails here too.
                 var settings = new ScriptSettings(GetApplicationType(scriptData.Application.ApplicationType), scriptData.Application.CommandLine,
                     scriptData.Application.WorkingDirectory, 
@@ -80,7 +81,7 @@ namespace Engine.ScriptRunner.Execution
                 _resultsReportingService.ReportExecutionError(ex.Message);
                 await _resultsReportingService.AfterScriptEnd();
 
-                return ScriptResult.Fail;
+                return ScriptResult.EndedWithErrors;
             }
         }
 
@@ -93,7 +94,7 @@ namespace Engine.ScriptRunner.Execution
             var setup = new AppDomainSetup
             {
                 ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
-                PrivateBinPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location),
+                PrivateBinPath = Uri.UnescapeDataString(new Uri(AppDomain.CurrentDomain.BaseDirectory).MakeRelativeUri(new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + Path.DirectorySeparatorChar)).ToString()),
                 DisallowBindingRedirects = false,
                 DisallowCodeDownload = false,
                 ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile
@@ -119,7 +120,7 @@ namespace Engine.ScriptRunner.Execution
             // This is done to protect the user environment and also mitigate any chance of memory leak
             // since Selenium driver needs to be closed in the ScriptSandbox app domain.
 
-            _scriptResult = ScriptResult.Unknown;
+            _scriptResult = ScriptResult.Undefined;
             // The script gets its own thread so the poll loop below can abort it without blocking
             // this method.
             var sandboxThread = new System.Threading.Thread(() => RunScriptSandbox(sandbox, scriptData, settings));
@@ -131,9 +132,8 @@ namespace Engine.ScriptRunner.Execution
             {
                 lock (_scriptRunLock)
                 {
-                    // Stops once the sandbox thread has stored a result or has already ended in
-                    // Aborted.
-                    if (_scriptResult != ScriptResult.Unknown || sandboxThread.ThreadState == System.Threading.ThreadState.Aborted)
+                    // Stops once the sandbox thread has stored a result or has already ended.
+                    if (_scriptResult != ScriptResult.Undefined || !sandboxThread.IsAlive)
                     {
                         break;
                     }
@@ -152,12 +152,12 @@ namespace Engine.ScriptRunner.Execution
                 Thread.Sleep(TimeSpan.FromSeconds(2));
             }
 
-            // Covers a thread that ended in Aborted before storing a result.
+            // Covers a thread that was aborted before storing a result.
             lock (_scriptRunLock)
             {
-                if (_scriptResult == ScriptResult.Unknown)
+                if (_scriptResult == ScriptResult.Undefined)
                 {
-                    _scriptResult = ScriptResult.Cancelled;
+                    _scriptResult = ScriptResult.Abandoned;
                 }
             }
 
@@ -203,16 +203,16 @@ namespace Engine.ScriptRunner.Execution
                 _resultsReportingService.TakeAppFailureScreenshot();
                 _logger.LogWarning("The script's thread has been cancelled by the Engine because it has become unresponsive");
                 // No ResetAbort is called, so the runtime rethrows the abort after this block and
-                // the store below is skipped. The poll loop then sees Aborted and records
-                // Cancelled.
-                scriptResult = ScriptResult.Cancelled;
+                // the store below is skipped. The poll loop then sees the thread ended and records
+                // Abandoned.
+                scriptResult = ScriptResult.Abandoned;
             }
             catch (Exception ex)
             {
-                // Any other sandbox failure also counts as Cancelled, not Fail.
+                // Any other sandbox failure also counts as Abandoned, not EndedWithErrors.
                 _resultsReportingService.TakeAppFailureScreenshot();
                 _logger.LogWarning("An internal error occurred while running the script sandbox: " + ex.Message);
-                scriptResult = ScriptResult.Cancelled;
+                scriptResult = ScriptResult.Abandoned;
             }
 
             // Published under the same lock the poll loop reads.
@@ -229,7 +229,7 @@ namespace Engine.ScriptRunner.Execution
         {
             switch (applicationApplicationType)
             {
-                case SeldaFen.Applications.Applications.ApplicationTypes.Emulator:
+                case SeldaFen.Applications.Applications.ApplicationTypes.Windows:
                     return ApplicationTypes.Emulator;
 
                 default:
@@ -238,13 +238,13 @@ namespace Engine.ScriptRunner.Execution
         }
 
         /// <summary>
-        /// Unknown types abandon execution, and RunScript turns that into Fail.
+        /// Unknown types abandon execution, and RunScript turns that into EndedWithErrors.
         /// </summary>
         private BrowserTypes? GetBrowserType(SeldaFen.Applications.Applications.ApplicationTypes applicationType)
         {
             switch (applicationType)
             {
-                case SeldaFen.Applications.Applications.ApplicationTypes.Emulator:
+                case SeldaFen.Applications.Applications.ApplicationTypes.Windows:
                     return null;
 
                 case SeldaFen.Applications.Applications.ApplicationTypes.Chrome:

@@ -77,7 +77,7 @@ namespace Engine.ScriptRunner.ScriptsProvider
 
             // For browser applications the command line is replaced with the local driver folder
             // path. Emulators keep the server value.
-            if (application.ApplicationType != ApplicationTypes.Emulator)
+            if (application.ApplicationType != ApplicationTypes.Windows)
             {
                 application.CommandLine = await _seleniumDriverProvider.DownloadDriver(application.ApplicationType);
             }

@@ -40,7 +40,7 @@ namespace Engine.ScriptRunner.ScriptsProvider
 
             // Emulators are rejected before the driver list is fetched, so they cost no server
             // call.
-            if (applicationType == ApplicationTypes.Emulator) { throw new Exception(string.Format("Application type {0} does not have an available driver.", applicationType)); }
+            if (applicationType == ApplicationTypes.Windows) { throw new Exception(string.Format("Application type {0} does not have an available driver.", applicationType)); }
 
             // The server's driver list is fetched once per provider instance and then reused.
             // Drivers added later are not seen by this instance.

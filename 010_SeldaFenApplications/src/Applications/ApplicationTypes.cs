@@ -5,6 +5,8 @@ namespace SeldaFen.Applications.Applications
         Windows = 1,
         Chrome = 2,
         Edge42 = 3,
-        Edge44 = 4
+        Edge44 = 4,
+        Firefox = 5,
+        InternetExplorer = 6
     }
 }

@@ -5,7 +5,7 @@ namespace SeldaFen.FunctionalEvents.FunctionalEvents.Properties
     public class NewFunctionalEventProperty
     {
         [Required]
-        public FunctionalEventPropertyTypes PropertyType { get; set; }
+        public SeldaFen.FunctionalEvents.FunctionalEventPropertyTypes PropertyType { get; set; }
 
         [Required]
         public string Value { get; set; }
