@@ -32,6 +32,10 @@ using Engine.ScriptSandbox.Services;
 using Engine.ScriptSandbox.ScriptComponents;
 using ScriptRunner.OS.Win32.Process;
 using Window = Engine.ScriptSandbox.ScriptComponents.Window;
+using IWebBrowser = SeldaFen.Automation.Win32.Web.IWebBrowser;
+using IWebComponent = SeldaFen.Automation.Win32.Web.IWebComponent;
+using Keyboard = SeldaFen.Automation.Input.Keyboard;
+using Mouse = SeldaFen.Automation.Input.Mouse;
 using Microsoft.Extensions.Logging;
 using System.Drawing;
 
@@ -180,7 +184,7 @@ namespace ApplicationXRay
             {
                 // Aggregate reads every dialog's rectangle before combining them, and gives false
                 // for an empty list.
-                return applicationTypeTab != null
+                return _currentApplicationDialogs != null
                        && _currentApplicationDialogs.Select(w => w.Component.GetWindowRectangle().Contains(x, y))
                            .Aggregate(false, (a, b) => a || b);
             }
@@ -564,6 +568,7 @@ namespace ApplicationXRay
             if (InvokeRequired)
             {
                 Invoke(new Action(() => ShowStatusText(text)));
+                return;
             }
 
             WarningLabel.Text = text;
@@ -682,7 +687,7 @@ namespace ApplicationXRay
             {
                 if (form.ShowDialog(this) == DialogResult.OK)
                 {
-                    if (!String.IsNullOrEmpty(form.Text))
+                    if (!String.IsNullOrEmpty(form.Result))
                     {
                         result = form.Result;
                     }
@@ -1283,7 +1288,7 @@ namespace ApplicationXRay
                 }
 
                 string secondsString =
-                    seconds.ToString(CultureInfo.GetCultureInfo("us-en")); // Make sure we only get decimal point
+                    seconds.ToString(CultureInfo.InvariantCulture); // Make sure we only get decimal point
 
                 _recordedScript.AppendLine($"Wait({secondsString});");
                 _actionStopwatch.Restart();
@@ -1375,7 +1380,7 @@ namespace ApplicationXRay
                 _currentApplication =
                     (Engine.ScriptSandbox.ScriptComponents.Application) _componentFactory.CreateApplication(cmdLine,
                         workingFolder);
-                _currentApplication.START(title, @class, processName);
+                ((IApplication) _currentApplication).START(title, @class, processName);
 
                 if (_currentApplication.MainWindow != null &&
                     _currentApplication.ApplicationProcess?.ProcessId.HasValue == true)

@@ -29,12 +29,28 @@ namespace Engine.ScriptSandbox.Selenium
                 if (chromeInstallPath == null)
                     throw new Exception($"Could not find a valid Chrome installation");
 
-                var version = FileVersionInfo.GetVersionInfo(chromeInstallPath.GetValue("").ToString()).ProductVersion.Split('.');
+                var chromePath = chromeInstallPath.GetValue("").ToString();
+                var version = (FileVersionInfo.GetVersionInfo(chromePath).ProductVersion ?? GetProgramVersion(chromePath)).Split('.');
 
                 if (int.TryParse(version[0], out var majorVersion))
                     return majorVersion;
 
                 throw new Exception($"Could not find a valid Chrome installation");
+            }
+        }
+
+        /// <summary>
+        /// A program without a Windows version resource (Chromium on Linux) tells its version when asked with
+        /// --version ("Chromium 120.0.6099.224 ..."); "" when it does not.
+        /// </summary>
+        private static string GetProgramVersion(string programPath)
+        {
+            var startInfo = new ProcessStartInfo(programPath, "--version") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var process = Process.Start(startInfo))
+            {
+                var output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return System.Text.RegularExpressions.Regex.Match(output, @"\d+(\.\d+)+").Value;
             }
         }
     }

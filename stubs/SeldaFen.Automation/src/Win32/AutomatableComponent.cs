@@ -52,6 +52,24 @@ namespace SeldaFen.Automation.Win32
             return (XTools.TryRun("xdotool", "getwindowname", Id) ?? "").TrimEnd('\n');
         }
 
+        public string Title => GetTitle();
+
+        /// <summary>
+        /// The index of the window in its parent's list of children, which xwininfo gives from the top of the
+        /// stacking order down; -1 when the window is gone.
+        /// </summary>
+        public int GetVirtualZOrder()
+        {
+            var parent = Regex.Match(XTools.TryRun("xwininfo", "-tree", "-id", Id) ?? "", "Parent window id: (0x[0-9a-fA-F]+)");
+            if (!parent.Success)
+            {
+                return -1;
+            }
+
+            var siblings = WindowList.GetChildWindows(new IntPtr(Convert.ToInt64(parent.Groups[1].Value, 16)));
+            return siblings.Select(w => w.Handle).ToList().IndexOf(WindowHandle);
+        }
+
         public WindowBounds GetWindowRectangle()
         {
             var values = XTools.Run("xdotool", "getwindowgeometry", "--shell", Id)
@@ -126,6 +144,11 @@ namespace SeldaFen.Automation.Win32
             return GetChildren().SelectMany(child => new[] { child }.Concat(child.GetAllChildControls())).ToList();
         }
 
+        public IEnumerable<IAutomatableComponent> GetAllChildrenRecursively()
+        {
+            return GetAllChildControls();
+        }
+
         public void ClearCache()
         {
             _children = null;
@@ -153,6 +176,19 @@ namespace SeldaFen.Automation.Win32
                 var found = tree.XPathSelectElement(xpath);
                 return found == null ? (IntPtr?)null : new IntPtr(long.Parse(found.Attribute("Handle").Value));
             });
+        }
+
+        /// <summary>
+        /// Two components are the same when they stand for the same window.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is IAutomatableComponent other && other.WindowHandle == WindowHandle;
+        }
+
+        public override int GetHashCode()
+        {
+            return WindowHandle.GetHashCode();
         }
 
         public override string ToString()

@@ -13,6 +13,16 @@ namespace SeldaFen.Automation.Win32
 
         string GetTitle();
 
+        /// <summary>
+        /// The window's title, as <see cref="GetTitle"/> reads it.
+        /// </summary>
+        string Title { get; }
+
+        /// <summary>
+        /// The window's place among its siblings, counted from the top: 0 for the one in front.
+        /// </summary>
+        int GetVirtualZOrder();
+
         WindowBounds GetWindowRectangle();
 
         void Minimize();
@@ -38,6 +48,11 @@ namespace SeldaFen.Automation.Win32
         IEnumerable<IAutomatableComponent> GetChildren();
 
         IEnumerable<IAutomatableComponent> GetAllChildControls();
+
+        /// <summary>
+        /// Reads the whole tree of child windows into the cache and answers all of them.
+        /// </summary>
+        IEnumerable<IAutomatableComponent> GetAllChildrenRecursively();
 
         IAutomatableComponent FindControl(string className, string title, int timeoutInSeconds, bool searchRecursively, bool continueOnError);
 

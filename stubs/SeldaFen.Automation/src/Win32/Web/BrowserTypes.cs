@@ -8,6 +8,7 @@ namespace SeldaFen.Automation.Win32.Web
         IE,
         Edge,
         MSEdgeHtml,
-        MSEdgeChromium
+        MSEdgeChromium,
+        IE64
     }
 }

@@ -10,6 +10,11 @@ namespace SeldaFen.Automation.Win32.Web
         /// </summary>
         event EventHandler<CreatedProcess> OnProcessCreated;
 
+        /// <summary>
+        /// Raised when the browser's window moves or changes its size.
+        /// </summary>
+        event EventHandler OnBrowserBoundsChanged;
+
         string Url { get; }
 
         void StartBrowser(bool useInPrivateBrowsing);
@@ -22,6 +27,11 @@ namespace SeldaFen.Automation.Win32.Web
         /// The elements that match the CSS selector, waiting up to the timeout for the first; none when the time runs out.
         /// </summary>
         IWebComponent[] FindAllBySelector(string selector, int timeoutInSeconds);
+
+        /// <summary>
+        /// The element of the page at the screen point, in screen pixels; null when the page has none there.
+        /// </summary>
+        IWebComponent GetElementAt(int x, int y);
 
         Win32.IAutomatableComponent GetBrowserWin32Component();
 

@@ -98,6 +98,19 @@ namespace SeldaFen.Automation.Win32.Web
             }
         }
 
+        /// <summary>
+        /// Two components are the same when they stand for the same element of the page.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is SeleniumWebComponent other && other._element.Equals(_element);
+        }
+
+        public override int GetHashCode()
+        {
+            return _element.GetHashCode();
+        }
+
         public IWebComponent[] FindAllChildrenBySelector(string selector, int timeoutInSeconds)
         {
             return WebBrowserBase.WaitForElements(() => _element.FindElements(By.CssSelector(selector)), timeoutInSeconds)

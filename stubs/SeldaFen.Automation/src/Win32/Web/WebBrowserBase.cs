@@ -22,10 +22,26 @@ namespace SeldaFen.Automation.Win32.Web
         private DriverService _service;
         private IWebDriver _driver;
         private int _browserProcessId;
+        private Timer _boundsWatch;
+        private IAutomatableComponent _browserWindow;
+        private WindowBounds _lastBounds;
+        private readonly object _boundsLock = new object();
+
+        private const string ElementAtScript =
+            "var r = window.devicePixelRatio, e = document.elementFromPoint(arguments[0] / r, arguments[1] / r);" +
+            "if (!e) return null;" +
+            "var path = [];" +
+            "for (var p = e; p && p.nodeType === 1; p = p.parentElement) {" +
+            " if (p.id) { path.unshift('#' + CSS.escape(p.id)); break; }" +
+            " if (p === document.documentElement) { path.unshift('html'); break; }" +
+            " var i = 1; for (var s = p.previousElementSibling; s; s = s.previousElementSibling) i++;" +
+            " path.unshift(p.tagName.toLowerCase() + ':nth-child(' + i + ')'); }" +
+            "return [e, path.join(' > ')];";
 
         protected WebBrowserBase(string driverPath, IWindowHelper windowHelper, IMouse mouse, IKeyboard keyboard)
         {
-            DriverPath = driverPath ?? throw new ArgumentNullException(nameof(driverPath));
+            // A Windows path (.\Drivers\Chrome120) is read with its backslashes as folder separators.
+            DriverPath = (driverPath ?? throw new ArgumentNullException(nameof(driverPath))).Replace('\\', Path.DirectorySeparatorChar);
             _windowHelper = windowHelper ?? throw new ArgumentNullException(nameof(windowHelper));
             _mouse = mouse ?? throw new ArgumentNullException(nameof(mouse));
             _keyboard = keyboard ?? throw new ArgumentNullException(nameof(keyboard));
@@ -33,6 +49,8 @@ namespace SeldaFen.Automation.Win32.Web
         }
 
         public event EventHandler<CreatedProcess> OnProcessCreated;
+
+        public event EventHandler OnBrowserBoundsChanged;
 
         /// <summary>
         /// The folder that holds the browser's driver.
@@ -68,6 +86,22 @@ namespace SeldaFen.Automation.Win32.Web
             {
                 ReportProcess(_browserProcessId);
             }
+
+            if (HasDisplay)
+            {
+                _boundsWatch = new Timer(_ => WatchBounds(), null, 500, 500);
+            }
+        }
+
+        /// <summary>
+        /// Finds the element with the page's own hit test and names it by a CSS selector: the nearest id, else
+        /// each element's place among its siblings from the document's root.
+        /// </summary>
+        public IWebComponent GetElementAt(int x, int y)
+        {
+            var viewPort = ViewPortBounds();
+            var found = (ReadOnlyCollection<object>)((IJavaScriptExecutor)_driver).ExecuteScript(ElementAtScript, x - viewPort.X, y - viewPort.Y);
+            return found == null ? null : new SeleniumWebComponent(_driver, (IWebElement)found[0], (string)found[1], this);
         }
 
         public void Navigate(string url)
@@ -114,6 +148,8 @@ namespace SeldaFen.Automation.Win32.Web
 
         public void Dispose()
         {
+            _boundsWatch?.Dispose();
+            _boundsWatch = null;
             try
             {
                 _driver?.Quit();
@@ -145,6 +181,38 @@ namespace SeldaFen.Automation.Win32.Web
             }
 
             return elements;
+        }
+
+        /// <summary>
+        /// Reads the browser window's place on the display and raises <see cref="OnBrowserBoundsChanged"/> when it
+        /// differs from the last reading; a window not (yet) on the display is looked for again next time.
+        /// </summary>
+        private void WatchBounds()
+        {
+            if (!Monitor.TryEnter(_boundsLock))
+            {
+                return;
+            }
+
+            try
+            {
+                _browserWindow = _browserWindow ?? GetBrowserWin32Component();
+                var bounds = _browserWindow.GetWindowRectangle();
+                var changed = _lastBounds != null && !bounds.Equals(_lastBounds);
+                _lastBounds = bounds;
+                if (changed)
+                {
+                    OnBrowserBoundsChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
+            catch (Exception)
+            {
+                _browserWindow = null;
+            }
+            finally
+            {
+                Monitor.Exit(_boundsLock);
+            }
         }
 
         private void ReportProcess(int processId)

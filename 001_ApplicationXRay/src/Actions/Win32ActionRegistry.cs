@@ -1,0 +1,25 @@
+using ApplicationXRay.Actions.Win32;
+using SeldaFen.Engine.ScriptBase.Components;
+
+namespace ApplicationXRay.Actions
+{
+    /// <summary>
+    /// The actions on the objects of an application's windows, in the order the list shows them.
+    /// </summary>
+    public static class Win32ActionRegistry
+    {
+        public static IAction[] Actions { get; private set; } = new IAction[0];
+
+        public static void InitializeActionRegistry(IMouse mouse, IKeyboard keyboard)
+        {
+            Actions = new IAction[]
+            {
+                new Win32Click(mouse),
+                new Win32DoubleClick(mouse),
+                new Win32RightClick(mouse),
+                new TypeToControl(keyboard),
+                new Win32GetTitle()
+            };
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace ApplicationXRay.Controls.ProcessListView
+{
+    /// <summary>
+    /// A list of processes. The main window imports this namespace and uses nothing from it yet.
+    /// </summary>
+    public class ProcessListView : ListView
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace ApplicationXRay.UserInputHooks
+{
+    public enum MouseEvents
+    {
+        LeftMouseDown,
+        LeftMouseUp,
+        RightMouseDown,
+        RightMouseUp
+    }
+}
