@@ -7,11 +7,13 @@ using SeldaFen.Engine.ScriptBase.Components;
 namespace ApplicationXRay
 {
     /// <summary>
-    /// A borderless, top-most outline drawn around a window or an object on the screen. Only the outline belongs to
-    /// the marker (its region), so the marked area stays visible and clickable.
+    /// A borderless, top-most outline drawn around a window or an object on the screen. The marker is the outline's
+    /// top edge and shows its other three edges with it, so that the marked area itself stays uncovered: visible,
+    /// and clickable where a desktop has no shaped windows (an X display under Mono).
     /// </summary>
     public class Marker : Form
     {
+        private readonly Edge[] _edges = { new Edge(), new Edge(), new Edge() };
         public enum MarkerType
         {
             Window,
@@ -38,6 +40,37 @@ namespace ApplicationXRay
 
         protected override bool ShowWithoutActivation => true;
 
+        protected override void OnVisibleChanged(System.EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            foreach (var edge in _edges)
+            {
+                edge.Visible = Visible;
+            }
+        }
+
+        protected override void OnBackColorChanged(System.EventArgs e)
+        {
+            base.OnBackColorChanged(e);
+            foreach (var edge in _edges)
+            {
+                edge.BackColor = BackColor;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (var edge in _edges)
+                {
+                    edge.Dispose();
+                }
+            }
+
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// Outlines the bounds, in screen pixels; null removes the outline.
         /// </summary>
@@ -52,11 +85,10 @@ namespace ApplicationXRay
             this.RunOnControlThread(() =>
             {
                 _markedBounds = bounds;
-                var outer = new Rectangle(0, 0, bounds.Width + 2 * Thickness, bounds.Height + 2 * Thickness);
-                var region = new Region(outer);
-                region.Exclude(new Rectangle(Thickness, Thickness, bounds.Width, bounds.Height));
-                Bounds = new Rectangle(bounds.X - Thickness, bounds.Y - Thickness, outer.Width, outer.Height);
-                Region = region;
+                Bounds = new Rectangle(bounds.X - Thickness, bounds.Y - Thickness, bounds.Width + 2 * Thickness, Thickness);
+                _edges[0].Bounds = new Rectangle(bounds.X - Thickness, bounds.Y, Thickness, bounds.Height);
+                _edges[1].Bounds = new Rectangle(bounds.X + bounds.Width, bounds.Y, Thickness, bounds.Height);
+                _edges[2].Bounds = new Rectangle(bounds.X - Thickness, bounds.Y + bounds.Height, bounds.Width + 2 * Thickness, Thickness);
                 Visible = true;
             });
         }
@@ -96,6 +128,22 @@ namespace ApplicationXRay
         public WindowBounds GetWindowBounds()
         {
             return _markedBounds;
+        }
+
+        /// <summary>
+        /// One of the outline's other edges.
+        /// </summary>
+        private class Edge : Form
+        {
+            public Edge()
+            {
+                FormBorderStyle = FormBorderStyle.None;
+                ShowInTaskbar = false;
+                StartPosition = FormStartPosition.Manual;
+                TopMost = true;
+            }
+
+            protected override bool ShowWithoutActivation => true;
         }
     }
 }

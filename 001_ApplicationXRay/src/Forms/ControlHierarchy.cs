@@ -12,6 +12,7 @@ namespace ApplicationXRay.Forms
     {
         private readonly TreeView _controlTree;
         private readonly Button _okButton;
+        private IAutomatableComponent _selectedControl;
 
         public ControlHierarchy(ApplicationWindow window)
         {
@@ -40,7 +41,11 @@ namespace ApplicationXRay.Forms
             AcceptButton = _okButton;
             CancelButton = cancelButton;
 
-            _controlTree.AfterSelect += (sender, e) => _okButton.Enabled = e.Node?.Tag is IAutomatableComponent;
+            _controlTree.AfterSelect += (sender, e) =>
+            {
+                _selectedControl = e.Node?.Tag as IAutomatableComponent;
+                _okButton.Enabled = _selectedControl != null;
+            };
             _controlTree.NodeMouseDoubleClick += (sender, e) =>
             {
                 if (_okButton.Enabled)
@@ -59,7 +64,7 @@ namespace ApplicationXRay.Forms
         /// <summary>
         /// The window chosen; null until one is selected.
         /// </summary>
-        public IAutomatableComponent SelectedControl => _controlTree.SelectedNode?.Tag as IAutomatableComponent;
+        public IAutomatableComponent SelectedControl => _selectedControl;
 
         private static TreeNode AddNode(TreeNodeCollection nodes, IAutomatableComponent component)
         {

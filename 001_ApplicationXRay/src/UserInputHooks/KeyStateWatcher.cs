@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Windows.Forms;
 using PInvoke;
 
 namespace ApplicationXRay.UserInputHooks
@@ -27,8 +28,8 @@ namespace ApplicationXRay.UserInputHooks
         }
 
         /// <summary>
-        /// Starts watching; changes are reported through the calling thread's synchronization context (the UI
-        /// thread of a form). Starting again while watching changes nothing.
+        /// Starts watching; changes are reported on the calling thread, which runs a message loop (the UI thread of
+        /// a form). Starting again while watching changes nothing.
         /// </summary>
         public void Start()
         {
@@ -39,7 +40,9 @@ namespace ApplicationXRay.UserInputHooks
                     return;
                 }
 
-                _run = new WatchRun(SynchronizationContext.Current);
+                var marshal = new Control();
+                marshal.CreateControl();
+                _run = new WatchRun(marshal);
                 var run = _run;
                 new Thread(() => Watch(run)) { IsBackground = true, Name = "Input hook" }.Start();
             }
@@ -52,6 +55,7 @@ namespace ApplicationXRay.UserInputHooks
                 if (_run != null)
                 {
                     _run.Stopped = true;
+                    Dispose(_run.Marshal);
                     _run = null;
                 }
             }
@@ -79,26 +83,34 @@ namespace ApplicationXRay.UserInputHooks
 
         private void Report(WatchRun run, int key, bool down)
         {
-            if (run.Context == null)
-            {
-                _changed(key, down);
-                return;
-            }
-
             try
             {
-                run.Context.Post(_ =>
+                run.Marshal.BeginInvoke(new Action(() =>
                 {
                     if (!run.Stopped)
                     {
                         _changed(key, down);
                     }
-                }, null);
+                }));
             }
             catch (Exception)
             {
                 // The thread that started the watch has ended: nobody listens anymore.
                 run.Stopped = true;
+            }
+        }
+
+        /// <summary>
+        /// Disposes the control on its own thread; one whose thread has ended is left to go with it.
+        /// </summary>
+        private static void Dispose(Control marshal)
+        {
+            try
+            {
+                marshal.BeginInvoke(new Action(marshal.Dispose));
+            }
+            catch (Exception)
+            {
             }
         }
 
@@ -111,12 +123,15 @@ namespace ApplicationXRay.UserInputHooks
 
         private class WatchRun
         {
-            public WatchRun(SynchronizationContext context)
+            public WatchRun(Control marshal)
             {
-                Context = context;
+                Marshal = marshal;
             }
 
-            public SynchronizationContext Context { get; }
+            /// <summary>
+            /// A control of the thread that started the watch, which hands the changes to that thread.
+            /// </summary>
+            public Control Marshal { get; }
 
             public volatile bool Stopped;
         }

@@ -70,14 +70,16 @@ namespace SeldaFen.Automation.Win32
             return siblings.Select(w => w.Handle).ToList().IndexOf(WindowHandle);
         }
 
+        /// <summary>
+        /// The window's place on the screen, as xwininfo gives it (xdotool's geometry counts a child window's offset
+        /// in its parent twice).
+        /// </summary>
         public WindowBounds GetWindowRectangle()
         {
-            var values = XTools.Run("xdotool", "getwindowgeometry", "--shell", Id)
-                .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(line => line.Split('='))
-                .ToDictionary(pair => pair[0], pair => int.Parse(pair[1]));
+            var info = XTools.Run("xwininfo", "-id", Id);
+            int Value(string name) => int.Parse(Regex.Match(info, name + @":\s+(-?\d+)").Groups[1].Value);
 
-            return new WindowBounds(values["X"], values["Y"], values["WIDTH"], values["HEIGHT"]);
+            return new WindowBounds(Value("Absolute upper-left X"), Value("Absolute upper-left Y"), Value("Width"), Value("Height"));
         }
 
         public void Minimize()
