@@ -52,14 +52,34 @@ namespace SeldaFen.Automation.Win32
             return (XTools.TryRun("xdotool", "getwindowname", Id) ?? "").TrimEnd('\n');
         }
 
+        public string Title => GetTitle();
+
+        /// <summary>
+        /// The index of the window in its parent's list of children, which xwininfo gives from the top of the
+        /// stacking order down; -1 when the window is gone.
+        /// </summary>
+        public int GetVirtualZOrder()
+        {
+            var parent = Regex.Match(XTools.TryRun("xwininfo", "-tree", "-id", Id) ?? "", "Parent window id: (0x[0-9a-fA-F]+)");
+            if (!parent.Success)
+            {
+                return -1;
+            }
+
+            var siblings = WindowList.GetChildWindows(new IntPtr(Convert.ToInt64(parent.Groups[1].Value, 16)));
+            return siblings.Select(w => w.Handle).ToList().IndexOf(WindowHandle);
+        }
+
+        /// <summary>
+        /// The window's place on the screen, as xwininfo gives it (xdotool's geometry counts a child window's offset
+        /// in its parent twice).
+        /// </summary>
         public WindowBounds GetWindowRectangle()
         {
-            var values = XTools.Run("xdotool", "getwindowgeometry", "--shell", Id)
-                .Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(line => line.Split('='))
-                .ToDictionary(pair => pair[0], pair => int.Parse(pair[1]));
+            var info = XTools.Run("xwininfo", "-id", Id);
+            int Value(string name) => int.Parse(Regex.Match(info, name + @":\s+(-?\d+)").Groups[1].Value);
 
-            return new WindowBounds(values["X"], values["Y"], values["WIDTH"], values["HEIGHT"]);
+            return new WindowBounds(Value("Absolute upper-left X"), Value("Absolute upper-left Y"), Value("Width"), Value("Height"));
         }
 
         public void Minimize()
@@ -126,6 +146,11 @@ namespace SeldaFen.Automation.Win32
             return GetChildren().SelectMany(child => new[] { child }.Concat(child.GetAllChildControls())).ToList();
         }
 
+        public IEnumerable<IAutomatableComponent> GetAllChildrenRecursively()
+        {
+            return GetAllChildControls();
+        }
+
         public void ClearCache()
         {
             _children = null;
@@ -153,6 +178,19 @@ namespace SeldaFen.Automation.Win32
                 var found = tree.XPathSelectElement(xpath);
                 return found == null ? (IntPtr?)null : new IntPtr(long.Parse(found.Attribute("Handle").Value));
             });
+        }
+
+        /// <summary>
+        /// Two components are the same when they stand for the same window.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is IAutomatableComponent other && other.WindowHandle == WindowHandle;
+        }
+
+        public override int GetHashCode()
+        {
+            return WindowHandle.GetHashCode();
         }
 
         public override string ToString()
