@@ -91,9 +91,8 @@ namespace MideZa.Core.Validation
     {
         public LocalBrokenRuleCollection(object model)
         {
-            Model = model ?? throw new ArgumentNullException(nameof(model));
+            if (model == null)
+                throw new ArgumentNullException(nameof(model));
         }
-
-        public object Model { get; }
     }
 }
