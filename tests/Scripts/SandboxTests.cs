@@ -57,6 +57,27 @@ namespace Tests.Scripts
         }
 
         [Fact]
+        public void ShellExecute_GivesTheProgramsWindow_SkipsAMissingProgramOnRequest_AndAClosedWindowNamesNoProcess()
+        {
+            var results = new RecordedResults();
+            var script = Compile(@"public class S : ScriptBase { void Execute() {
+                ShellExecute(""no-such-program"", """", false, 10, true);
+                var dialog = ShellExecute(""xmessage -name shelled -buttons OK:3 -default OK hello"", """", false);
+                Wait(2);
+                var window = dialog.GetMainWindow();
+                window.Type(""{ENTER}"");
+                Wait(1);
+                Log(""exit code "" + dialog.ProcessExitCode);
+                try { Log(""owner "" + window.GetProcess()); } catch (System.Exception) { Log(""no owner""); } } }");
+
+            var answer = new Sandbox().RunScript(script, new SandboxSettings(), results);
+
+            Assert.True(answer == ScriptResult.Ended, string.Join("; ", results.Errors));
+            Assert.Contains(results.Logs, l => l.Contains("exit code 3"));
+            Assert.Contains(results.Logs, l => l.Contains("no owner"));
+        }
+
+        [Fact]
         public void DrivesABrowserThroughALocalPage()
         {
             var port = FreePort();

@@ -1,5 +1,6 @@
 using System;
 using PrireVik.Engine.Standalone.ScriptSettings;
+using SeldaFen.Automation.Win32.Web;
 using SeldaFen.Engine.ScriptBase.Components;
 using Xunit;
 
@@ -65,6 +66,21 @@ namespace Tests.Scripts
                 Assert.Equal("http://127.0.0.1/?a=b", settings.Parameters["server url"]);
                 Assert.Equal("bob", settings.Parameters["__user__"]);
                 Assert.Equal("", settings.Parameters["__password__"]);
+            }
+        }
+
+        [Fact]
+        public void FindsTheBrowserDriverInTheDriversFolderBesideTheProgram()
+        {
+            using (new XRay.XRayTests.ChromeDrivers(AppDomain.CurrentDomain.BaseDirectory))
+            using (var temp = new TempFolder())
+            {
+                var app = temp.File("Web.app", "BROWSER:chrome\nhttp://127.0.0.1/\n");
+
+                var settings = new StandAloneScriptSettings(new[] { "Script=Web.cs", "App=" + app, "Parameters=" + app + ".none" });
+
+                Assert.Equal(BrowserTypes.Chrome, settings.BrowserType);
+                Assert.True(System.IO.Directory.Exists(settings.CommandLine), settings.CommandLine);
             }
         }
 

@@ -317,15 +317,15 @@ namespace Tests.XRay
         /// <summary>
         /// Lays out what the tool's browser start looks for, as on a Windows machine with Chrome: Chrome's entry in
         /// the registry's App Paths (here Mono's, pointing at Debian's chromium) and its driver in
-        /// Drivers\Chrome&lt;version&gt; under the working folder. Removes what it added.
+        /// Drivers\Chrome&lt;version&gt; under the working folder (or the folder given). Removes what it added.
         /// </summary>
-        private sealed class ChromeDrivers : IDisposable
+        internal sealed class ChromeDrivers : IDisposable
         {
             private const string AppPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\chrome.exe";
             private readonly bool _addedAppPath;
             private readonly string _addedFolder;
 
-            public ChromeDrivers()
+            public ChromeDrivers(string baseFolder = null)
             {
                 using (var existing = Registry.LocalMachine.OpenSubKey(AppPath))
                 {
@@ -340,7 +340,7 @@ namespace Tests.XRay
                     }
                 }
 
-                var drivers = Path.Combine(Environment.CurrentDirectory, "Drivers");
+                var drivers = Path.Combine(baseFolder ?? Environment.CurrentDirectory, "Drivers");
                 var folder = Path.Combine(drivers, DriverHelper.GetDriverName(BrowserTypes.Chrome));
                 if (!Directory.Exists(folder))
                 {

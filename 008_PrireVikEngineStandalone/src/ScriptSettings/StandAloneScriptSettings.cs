@@ -92,7 +92,7 @@ namespace PrireVik.Engine.Standalone.ScriptSettings
 
                 var currentPath = AppDomain.CurrentDomain.BaseDirectory;
                 var driverName = DriverHelper.GetDriverName(BrowserType.Value);
-                CommandLine = currentPath + "\\Drivers\\" + driverName;
+                CommandLine = Path.Combine(currentPath, "Drivers", driverName);
 
                 if (!Directory.Exists(CommandLine))
                 {

@@ -20,6 +20,7 @@ namespace ScriptRunner.OS.Win32.Process
         private Process _process;
         private string _processName;
         private bool _isStartCancelled;
+        private IntPtr _mainWindowHandle;
 
         public ProcessWrapper(string commandLine, string workingFolder, IWindowHelper windowHelper, IProcessRegistry processRegistry, Action<string> log, Action heartbeat)
             : this(windowHelper, processRegistry, log, heartbeat)
@@ -37,7 +38,7 @@ namespace ScriptRunner.OS.Win32.Process
             : this(windowHelper, processRegistry, log, heartbeat)
         {
             SetProcess(Process.GetProcessById(processId));
-            MainWindowHandle = _windowHelper.FindWindows(null, null, null).FirstOrDefault(w => Windows.GetWindowProcessId(w) == processId);
+            MainWindowHandle = FindWindowOfProcess(processId);
         }
 
         private ProcessWrapper(IWindowHelper windowHelper, IProcessRegistry processRegistry, Action<string> log, Action heartbeat)
@@ -67,7 +68,22 @@ namespace ScriptRunner.OS.Win32.Process
             }
         }
 
-        public IntPtr MainWindowHandle { get; private set; }
+        /// <summary>
+        /// The main window found at the start or attach; when none is known yet, the first window of the running process.
+        /// </summary>
+        public IntPtr MainWindowHandle
+        {
+            get
+            {
+                if (_mainWindowHandle == IntPtr.Zero && !ProcessHasExited)
+                {
+                    _mainWindowHandle = FindWindowOfProcess(_process.Id);
+                }
+
+                return _mainWindowHandle;
+            }
+            private set => _mainWindowHandle = value;
+        }
 
         public bool ProcessHasExited
         {
@@ -118,7 +134,16 @@ namespace ScriptRunner.OS.Win32.Process
             _isStartCancelled = false;
             var startTime = DateTime.Now.AddSeconds(-1);
             _processName = System.IO.Path.GetFileNameWithoutExtension(fileName);
-            _process = Process.Start(startInfo);
+            try
+            {
+                _process = Process.Start(startInfo);
+            }
+            catch (Exception e) when (continueOnError)
+            {
+                _log($"The process {_processName} could not be started: {e.Message}");
+                return;
+            }
+
             _log($"Started process {_process.Id} ({_processName}): {_commandLine}");
             _processRegistry.ProcessStarted(_process.Id, _processName, forceKillOnExit);
 
@@ -129,7 +154,7 @@ namespace ScriptRunner.OS.Win32.Process
 
             new Func<bool>(() => _isStartCancelled || FindMainWindow(options, startTime, forceKillOnExit)).WaitUntilTrue(options.Timeout, _heartbeat);
 
-            if (MainWindowHandle != IntPtr.Zero)
+            if (_mainWindowHandle != IntPtr.Zero)
             {
                 return;
             }
@@ -208,6 +233,11 @@ namespace ScriptRunner.OS.Win32.Process
             MainWindowHandle = launched.Handle;
             _processRegistry.ProcessStarted(_process.Id, _processName, forceKillOnExit);
             return true;
+        }
+
+        private IntPtr FindWindowOfProcess(int processId)
+        {
+            return _windowHelper.FindWindows(null, null, null).FirstOrDefault(w => Windows.GetWindowProcessId(w) == processId);
         }
 
         private void SetProcess(Process process)

@@ -31,7 +31,10 @@ namespace SeldaFen.Automation.Win32.WindowsAPI
 
                 try
                 {
-                    return count > 0 ? Math.Max(0, XResGetClientPid(ids)) : 0;
+                    // The id of a window that no longer exists names whichever client now holds its slot, such as
+                    // this very connection: such a window answers 0.
+                    var processId = count > 0 ? Math.Max(0, XResGetClientPid(ids)) : 0;
+                    return processId != 0 && XTools.TryRun("xwininfo", "-id", XTools.Id(windowHandle)) != null ? processId : 0;
                 }
                 finally
                 {
