@@ -17,7 +17,7 @@ namespace ScriptRunner.OS.Win32.Process
         string ProcessExecutablePath { get; }
 
         /// <summary>
-        /// IntPtr.Zero while no main window is known.
+        /// IntPtr.Zero while the process has no window.
         /// </summary>
         IntPtr MainWindowHandle { get; }
 
@@ -40,7 +40,8 @@ namespace ScriptRunner.OS.Win32.Process
 
         /// <summary>
         /// Starts the process and registers it; with options, waits for its main window and throws when it does not
-        /// appear in time, unless <paramref name="continueOnError"/> is set.
+        /// appear in time, unless <paramref name="continueOnError"/> is set. With it set, a program that can't be started
+        /// is logged and no process is kept.
         /// </summary>
         void StartProcess(ProcessStartOptions options, bool continueOnError, bool forceKillOnExit);
 
