@@ -678,7 +678,7 @@ namespace ApplicationXRay
         }
 
         /// <summary>
-        /// Returns null unless the dialog ends with OK and form.Text is not empty.
+        /// Returns null unless the dialog ends with OK and the form's Result is not empty.
         /// </summary>
         private string GetInputText(Point centerLocation)
         {

@@ -21,7 +21,7 @@ using PrireVik.Engine.DI;
 namespace PrireVik.Engine
 {
     /// <summary>
-    /// The engine's start: reads its settings, registers its services, obtains a token, checks the licence and then
+    /// The engine's start: reads its settings, registers its services, obtains a token, checks the license and then
     /// runs the session: it finds (or creates, or attaches to) its session, registers it, keeps it alive, reports
     /// login times and latency, runs the scheduled applications and ends the session.
     /// </summary>
@@ -36,7 +36,7 @@ namespace PrireVik.Engine
         /// Main method
         /// </summary>
         /// <param name="args">settings that override the settings file, e.g. <c>--Engine:DesktopModeEnvironment=Lab</c></param>
-        /// <returns>0 after the session; 1 when the licence is not valid; 2 when the engine fails</returns>
+        /// <returns>0 after the session; 1 when the license is not valid; 2 when the engine fails</returns>
         public static int Main(string[] args)
         {
             using (var loggerFactory = LoggerFactory.Create(logging => logging.AddSimpleConsole(console => console.TimestampFormat = "HH:mm:ss ")))
@@ -84,7 +84,7 @@ namespace PrireVik.Engine
         }
 
         /// <summary>
-        /// Everything after the licence check, in its order: the server time, the session (desktop mode, a session to
+        /// Everything after the license check, in its order: the server time, the session (desktop mode, a session to
         /// attach to, or the session of this account), its registration, the wait until the server sees it, the
         /// keep-alive, login times and latency in the background, the scheduled applications and the session's end.
         /// </summary>

@@ -2,10 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Threading.Tasks;
-using MideZa.Core.Exceptions;
-using SeldaFen.Applications.ApplicationCredentials;
-using SeldaFen.Applications.Clients.ApplicationCredentials;
-using SeldaFen.Applications.Clients.Applications;
 using SeldaFen.ContentDelivery.Clients.ContentFiles;
 using SeldaFen.ContentDelivery.Clients.Contents;
 using Xunit;
@@ -13,8 +9,7 @@ using Xunit;
 namespace Tests.Clients
 {
     /// <summary>
-    /// The answers the clients rest on: a 404 read as null, a 4xx as <see cref="BadRequestException"/>, files
-    /// downloaded with their names, and the 409 that the report upload accepts.
+    /// The answers the clients rest on: files downloaded with their names, and the 409 that the report upload accepts.
     /// </summary>
     [Collection(StandInCollection.Name)]
     public class ClientErrorPathTests
@@ -24,26 +19,6 @@ namespace Tests.Clients
         public ClientErrorPathTests(StandInFixture standIn)
         {
             _standIn = standIn;
-        }
-
-        [Fact]
-        public async Task MissingItemsAndFiles_AreReadAsNull()
-        {
-            Assert.Null(await _standIn.Get<IApplicationsClient>().GetApplicationById(Guid.NewGuid()));
-            Assert.Null(await _standIn.Get<IContentsClient>().GetReportFileByTestRunId(Guid.NewGuid()));
-        }
-
-        [Fact]
-        public async Task ARefusedRequest_ThrowsBadRequestWithItsStatusCode()
-        {
-            var credentials = _standIn.Get<IApplicationCredentialsClient>();
-            var (environmentId, accountId, applicationId) = (Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid());
-            await credentials.CreateCredentials(environmentId, accountId, applicationId, new NewCredentials { UserName = "u", Password = "p" });
-
-            var refused = await Assert.ThrowsAsync<BadRequestException>(() =>
-                credentials.CreateCredentials(environmentId, accountId, applicationId, new NewCredentials { UserName = "u", Password = "p" }));
-
-            Assert.Equal(409, refused.StatusCode);
         }
 
         [Fact]

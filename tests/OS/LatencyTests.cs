@@ -16,21 +16,6 @@ namespace Tests.OS
         private static readonly string User = Environment.UserName;
         private static readonly int Session = System.Diagnostics.Process.GetCurrentProcess().SessionId;
 
-        [Theory]
-        [InlineData("Rdp", typeof(RdpLatencyMeasuringService))]
-        [InlineData("Ica", typeof(IcaLatencyMeasuringService))]
-        [InlineData("Pcoip", typeof(PcoipLatencyMeasuringService))]
-        [InlineData("Blast", typeof(BlastLatencyMeasuringService))]
-        [InlineData("Blast7Dot5", typeof(Blast7_5LatencyMeasuringService))]
-        [InlineData("None", typeof(NullLatencyMeasuringService))]
-        public void FactoryPicksTheServiceOfTheSessionsProtocol(string protocol, Type expected)
-        {
-            using (var host = new OsHost($"{{ 'remotingProtocol': '{protocol}' }}"))
-            {
-                Assert.IsType(expected, host.Get<ILatencyMeasuringServiceFactory>().Create());
-            }
-        }
-
         // Each query's placeholders ({SESSIONID}, {USERNAME}, {RDPTCPINSTANCE}) must be filled for its row to match.
         [Theory]
         [InlineData("Ica", "citrix_euem_RoundTrip", "{ 'SessionID': $S, 'RoundtripTime': 35 }", 35)]

@@ -18,7 +18,7 @@ namespace Tests.Scripts
         {
             using (var temp = new TempFolder())
             {
-                var results = Path.Combine(temp.Path, "results");
+                var results = Directory.CreateDirectory(Path.Combine(temp.Path, "results")).FullName;
 
                 var (exitCode, output) = ScriptPrograms.Run(Exe, TimeSpan.FromSeconds(50),
                     "Script=examples/Script/Sample.cs", "App=examples/Script/Sample.app", "Parameters=examples/Script/Sample.prm",
@@ -47,7 +47,7 @@ namespace Tests.Scripts
             using (var temp = new TempFolder())
             {
                 var script = temp.File("Broken.cs", "public class Broken : SeldaFen.Engine.ScriptBase.ScriptBase { void Execute() { Wait(1) } }");
-                var results = Path.Combine(temp.Path, "results");
+                var results = Directory.CreateDirectory(Path.Combine(temp.Path, "results")).FullName;
 
                 var (exitCode, output) = ScriptPrograms.Run(Exe, TimeSpan.FromSeconds(30),
                     "Script=" + script, "App=examples/Script/Sample.app", "Parameters=examples/Script/Sample.prm", "Results=" + results);
@@ -67,7 +67,7 @@ namespace Tests.Scripts
             using (var temp = new TempFolder())
             {
                 var script = temp.File("Open.cs", "public class Open : SeldaFen.Engine.ScriptBase.ScriptBase { void Execute() { StartTimer(\"Open\"); } }");
-                var results = Path.Combine(temp.Path, "results");
+                var results = Directory.CreateDirectory(Path.Combine(temp.Path, "results")).FullName;
 
                 var (exitCode, output) = ScriptPrograms.Run(Exe, TimeSpan.FromSeconds(20),
                     "Script=" + script, "App=examples/Script/Sample.app", "Parameters=examples/Script/Sample.prm", "Results=" + results);

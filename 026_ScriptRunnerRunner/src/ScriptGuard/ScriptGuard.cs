@@ -25,8 +25,9 @@ namespace ScriptRunner.Runner.ScriptGuard
 
         public void StartScriptGuard()
         {
-            // A background thread, so it never keeps the process alive after the main work ends.
-            _guardThread = new Thread(GuardScriptExecution) { IsBackground = true };
+            // Not a background thread, so until the guard is stopped it keeps the process alive
+            // after the main work ends.
+            _guardThread = new Thread(GuardScriptExecution);
             _guardThread.Start();
         }
 

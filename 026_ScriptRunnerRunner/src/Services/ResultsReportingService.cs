@@ -35,7 +35,6 @@ namespace ScriptRunner.Runner.Services
             if (!string.IsNullOrWhiteSpace(scriptSettings.ResultsFolder))
             {
                 _resultsPath = scriptSettings.ResultsFolder;
-                Directory.CreateDirectory(_resultsPath);
             }
         }
 

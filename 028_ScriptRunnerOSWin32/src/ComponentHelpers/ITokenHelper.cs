@@ -1,7 +1,7 @@
 namespace ScriptRunner.OS.Win32.ComponentHelpers
 {
     /// <summary>
-    /// Helper for the access tokens of the processes a script starts; the sandbox registers it, no component asks for it yet.
+    /// Helper for the access tokens of the processes a script starts, registered by the sandbox; no component asks for it.
     /// </summary>
     public interface ITokenHelper
     {
