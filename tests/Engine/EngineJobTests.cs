@@ -5,8 +5,11 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Engine.BusinessLogic.LoginTimes;
 using Engine.BusinessLogic.Results;
 using Engine.OS.Win32.WindowsIdentityService;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using SeldaFen.ContentDelivery.Clients.ContentFiles;
@@ -34,7 +37,8 @@ namespace Tests.EngineRuns
                     StartTimer(""copy"");
                     CopyFile(""urn:mideza:static_content:scriptcontent:{folder}:data.txt"", @""{known}"");
                     StopTimer(""copy"");
-                    CreateEvent(""Dialog started"", ""the dialog is on the screen""); }} }}", "xmessage -title \"Engine dialog\" \"Engine test\"");
+                    CreateEvent(Parameters.GetValue(""LedgerNote""), ""the dialog is on the screen""); }} }}", "xmessage -title \"Engine dialog\" \"Engine test\"");
+                host.Put($"api/scripts/{appId}/parameterValues/runTime", new[] { new { scriptParameterId = "LedgerNote", value = "Dialog started" } });
                 await host.Get<IContentFilesClient>().ReplaceContentFile($"scriptcontent/{folder}/data.txt", Encoding.UTF8.GetBytes("known content"));
 
                 // An application test's session request: the test run holds the environment with its screenshots setting.
@@ -84,7 +88,8 @@ namespace Tests.EngineRuns
         public async Task DesktopModeCreatesItsTestRunAndSessionRequest(bool testRunHasItsEnvironment, int[] expectedEvents)
         {
             var environmentId = Guid.NewGuid();
-            using (var host = new EngineHost(settings: $"--Engine:DesktopModeEnvironment=Desk {environmentId}"))
+            var log = new LogSink();
+            using (var host = new EngineHost(replace: services => services.AddSingleton<ILogger<LoginTimesReporter>>(new SinkLogger<LoginTimesReporter>(log)), settings: $"--Engine:DesktopModeEnvironment=Desk {environmentId}"))
             {
                 host.Post("api/environments", new { environmentId, name = $"Desk {environmentId}", schedule = new { scheduleId = Guid.NewGuid(), environmentId, scheduleType = 5 } });
 
@@ -104,6 +109,7 @@ namespace Tests.EngineRuns
                 Assert.Equal((3, false), ((int)request["testType"], (bool)request["useLauncher"]));
                 Assert.Contains(request["sessionProperties"], p => (string)p["sessionPropertyId"] == "TargetHost");
                 Assert.Equal(expectedEvents, host.Items($"api/sessionRequests/{request["requestId"]}/events").Select(e => (int)e["event"]));
+                Assert.Equal(1, log.Count(Engine.Resources.TextResources.LoginTimesReporter.NoConnectonStartTimeSet()));
                 Assert.Equal(new[] { "Exit" }, host.Session.Ends);
             }
         }

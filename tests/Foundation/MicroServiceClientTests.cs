@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using MideZa.Core.Exceptions;
@@ -94,6 +95,22 @@ namespace Tests.Foundation
 
                 Assert.Equal("late", read.Name);
                 Assert.Equal(3, calls);
+            }
+        }
+
+        [Fact]
+        public async Task WaitsAsTheConfiguredDelayBase()
+        {
+            var calls = 0;
+            using (var server = new LoopbackServer((request, body) => ++calls < 2 ? LoopbackServer.Reply.Json(503, "busy") : LoopbackServer.Reply.Json(200, "{}")))
+            {
+                var more = new Dictionary<string, string> { ["MicroserviceClient:RetryPolicy:DelayInMs"] = "100", ["MicroserviceClient:RetryPolicy:ExponentialDelayBase"] = "3" };
+                var client = (await Wire(server.BaseUrl, more)).GetRequiredService<IMicroServiceClient>();
+                var watch = Stopwatch.StartNew();
+
+                await client.Get<Item>(new Uri(server.BaseUrl + "/api/items/1"));
+
+                Assert.True(watch.ElapsedMilliseconds >= 300, $"{watch.ElapsedMilliseconds} ms");
             }
         }
 

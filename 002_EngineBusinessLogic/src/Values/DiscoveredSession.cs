@@ -30,7 +30,7 @@ namespace Engine.BusinessLogic.Values
         public bool IsDesktopMode => string.IsNullOrEmpty(SessionRequest.LauncherName);
         public string LauncherName => SessionRequest.LauncherName;
         public Guid AccountId => SessionRequest.AccountId;
-        public DateTime? ConnectionStartTime => SessionRequest.ConnectionStartTime;
+        public DateTime? ConnectionStartTime => SessionRequest.ConnectionStartTime == default(DateTime) ? (DateTime?)null : SessionRequest.ConnectionStartTime;
         public Environment Environment { get; }
         public SessionRequest SessionRequest { get; }
         public bool MustReportLatency => SessionRequest != null && SessionRequest.TestType != TestTypes.Load;

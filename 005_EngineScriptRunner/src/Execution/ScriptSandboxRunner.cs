@@ -61,7 +61,7 @@ namespace Engine.ScriptRunner.Execution
                 // settings exist, so an unknown type fails here too.
                 var settings = new ScriptSettings(GetApplicationType(scriptData.Application.ApplicationType), scriptData.Application.CommandLine,
                     scriptData.Application.WorkingDirectory, 
-                    scriptData.ParameterValues.ToDictionary(pv => pv.ScriptParameterId, pv => pv.Value), 
+                    scriptData.ParameterValues.ToDictionary(pv => pv.ScriptParameterId.Trim().ToLower(), pv => pv.Value), 
                     GetBrowserType(scriptData.Application.ApplicationType));
 
                 // Forces full collections before and after the run. The returned working set is

@@ -75,7 +75,7 @@ namespace Microsoft.Extensions.DependencyInjection
                            .AddTransientHttpErrorPolicy(settings.MaxRetries,
                                                         settings.DelayInMs,
                                                         settings.RetryJitterInMs,
-                                                        settings.ExponentialDelayBase = 2)
+                                                        settings.ExponentialDelayBase)
                            .AddHttpMessageHandler<PollyLogger>();
         }
     }

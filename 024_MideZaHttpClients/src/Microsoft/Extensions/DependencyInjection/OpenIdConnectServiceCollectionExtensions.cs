@@ -64,7 +64,7 @@ namespace Microsoft.Extensions.DependencyInjection
                            .AddTransientHttpErrorPolicy(settings.RetryPolicy.MaxRetries,
                                                         settings.RetryPolicy.DelayInMs,
                                                         settings.RetryPolicy.RetryJitterInMs,
-                                                        settings.RetryPolicy.ExponentialDelayBase = 2);
+                                                        settings.RetryPolicy.ExponentialDelayBase);
         }
     }
 }
