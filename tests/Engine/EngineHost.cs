@@ -203,15 +203,17 @@ namespace Tests.EngineRuns
 
     /// <summary>
     /// The session of the Windows host stand-in, whose end (exit, log off, restart) is recorded instead of ending
-    /// the test process.
+    /// the test process; the session stops running there, as when the process ends.
     /// </summary>
     public sealed class RecordingWindowsSession : IWindowsSession
     {
         private readonly IWindowsSession _session;
+        private readonly IServiceProvider _services;
 
-        public RecordingWindowsSession(WindowsSession machineSession, HostData hostData, ILogger<WindowsSession> logger)
+        public RecordingWindowsSession(WindowsSession machineSession, HostData hostData, ILogger<WindowsSession> logger, IServiceProvider services)
         {
             _session = new WindowsSessionStandIn(machineSession, hostData, logger);
+            _services = services;
         }
 
         public List<string> Ends { get; } = new List<string>();
@@ -226,9 +228,15 @@ namespace Tests.EngineRuns
         public RemoteSessionInfo RemoteSession => _session.RemoteSession;
         public bool IsWindows7 => _session.IsWindows7;
 
-        public void Restart() => Ends.Add(nameof(Restart));
-        public void Exit() => Ends.Add(nameof(Exit));
-        public void Logoff() => Ends.Add(nameof(Logoff));
+        public void Restart() => End(nameof(Restart));
+        public void Exit() => End(nameof(Exit));
+        public void Logoff() => End(nameof(Logoff));
+
+        private void End(string how)
+        {
+            Ends.Add(how);
+            _services.GetRequiredService<Engine.BusinessLogic.SessionManagement.ISessionManagement>().IsSessionRunning = false;
+        }
     }
 
     /// <summary>

@@ -223,7 +223,6 @@ namespace Engine.BusinessLogic.SessionManagement
                 await SendConnectionEndedIfDesktopMode();
             }
 
-            IsSessionRunning = false;
             Exit();
         }
 
