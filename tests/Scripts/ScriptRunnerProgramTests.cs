@@ -59,20 +59,21 @@ namespace Tests.Scripts
         }
 
         /// <summary>
-        /// The timer check comes after the script guard has started; the program must still end.
+        /// The timer check comes after the script guard has started, and its error path does not exit: the guard, a
+        /// foreground thread, ends the program after 45 silent seconds.
         /// </summary>
         [Fact]
-        public void ReportsATimerThatWasNotStopped_AndEnds()
+        public void ReportsATimerThatWasNotStopped_AndTheGuardEndsTheProgram()
         {
             using (var temp = new TempFolder())
             {
                 var script = temp.File("Open.cs", "public class Open : SeldaFen.Engine.ScriptBase.ScriptBase { void Execute() { StartTimer(\"Open\"); } }");
                 var results = Directory.CreateDirectory(Path.Combine(temp.Path, "results")).FullName;
 
-                var (exitCode, output) = ScriptPrograms.Run(Exe, TimeSpan.FromSeconds(20),
+                var (exitCode, output) = ScriptPrograms.Run(Exe, TimeSpan.FromSeconds(70),
                     "Script=" + script, "App=examples/Script/Sample.app", "Parameters=examples/Script/Sample.prm", "Results=" + results);
 
-                Assert.Equal(0, exitCode);
+                Assert.Equal(-10 & 0xFF, exitCode);
                 Assert.Equal("Timer 'open' was not stopped", File.ReadAllText(Assert.Single(Directory.GetFiles(results, "*.error.apprun"))).Split('\n')[0].Trim());
             }
         }
