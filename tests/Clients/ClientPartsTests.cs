@@ -49,9 +49,11 @@ namespace Tests.Clients
         {
             var accounts = _standIn.Get<IAccountsClient>();
             var accountId = (await accounts.CreateAccount(new NewAccount { Username = "tester", DomainId = "lab.local", Password = "pw" })).Resource.AccountId;
+            var corpAccountId = (await accounts.CreateAccount(new NewAccount { Username = "tester", DomainId = "corp", Password = "pw" })).Resource.AccountId;
 
             Assert.Equal("tester@lab.local", (await accounts.GetAccountById(accountId)).ToString());
             Assert.Equal(accountId, (await accounts.GetAccountByDomainAndUsername("lab.local", "tester", null)).AccountId);
+            Assert.Equal(corpAccountId, (await accounts.GetAccountByDomainAndUsername("corp", "tester", null)).AccountId);
         }
 
         [Fact]
@@ -90,14 +92,17 @@ namespace Tests.Clients
         }
 
         [Fact]
-        public async Task FunctionalEvents_CreatedEventIsReadBack()
+        public async Task FunctionalEvents_CreatedEventIsReadBackAndDeletedWithItsTestRun()
         {
             var events = _standIn.Get<IFunctionalEventClient>();
-            var eventId = (await events.CreateFunctionalEvent(new NewFunctionalEvent { EventType = FunctionalEventTypes.AccountDisabled, Created = DateTime.UtcNow, Title = "disabled" })).Resource.EventId;
+            var testRunId = Guid.NewGuid();
+            var eventId = (await events.CreateFunctionalEvent(new NewFunctionalEvent { EventType = FunctionalEventTypes.AccountDisabled, Created = DateTime.UtcNow, Title = "disabled", TestRunId = testRunId })).Resource.EventId;
 
             var functionalEvent = await events.GetFunctionalEventById(eventId);
+            await events.DeleteByTestRun(testRunId);
 
             Assert.Equal((FunctionalEventTypes.AccountDisabled, "disabled"), (functionalEvent.EventType, functionalEvent.Title));
+            Assert.Null(await events.GetFunctionalEventById(eventId));
         }
 
         [Fact]
@@ -110,6 +115,7 @@ namespace Tests.Clients
             var latency = await latencies.GetLatency(latencyId);
 
             Assert.Equal((sessionId, 42.0), (latency.SessionId, latency.Value));
+            Assert.Empty(await latencies.GetLatenciesBySession(Guid.NewGuid()));
         }
 
         [Fact]
@@ -130,24 +136,30 @@ namespace Tests.Clients
         }
 
         [Fact]
-        public async Task SystemConfiguration_ReadsServerTimeAndALicenceThatIsNotValid()
+        public async Task SystemConfiguration_ReadsServerTimeAnUploadedLicenceAndALicenceThatIsNotValid()
         {
+            var licenses = _standIn.Get<ILicenseClient>();
+            var licenseId = await licenses.AddLicense(Encoding.UTF8.GetBytes("licence"), "lab.lic");
+
             var serverTime = await _standIn.Get<IServerTimeClient>().GetServerTime();
-            var licence = await _standIn.Get<ILicenseClient>().GetLicenseValidationState();
+            var licence = await licenses.GetLicenseValidationState();
 
             Assert.InRange(serverTime.CurrentTimeUtc, DateTime.UtcNow.AddMinutes(-1), DateTime.UtcNow.AddMinutes(1));
             Assert.Equal(LicenseValidationStates.Invalid, licence.State);
+            Assert.Equal(licenseId, (await licenses.GetLicenseById(licenseId)).LicenseId);
         }
 
         [Fact]
-        public async Task TechnicalEvents_CreatedEventIsReadBack()
+        public async Task TechnicalEvents_CreatedEventIsReadBackAndDeletedWhenOlder()
         {
             var events = _standIn.Get<ITechnicalEventsClient>();
-            var eventId = (await events.CreateTechnicalEvent(new NewTechnicalEvent { EventType = TechnicalEventTypes.WorkerWarning, Title = "slow", Properties = new NewTechnicalEventProperty[0] })).Resource.EventId;
+            var eventId = (await events.CreateTechnicalEvent(new NewTechnicalEvent { EventType = TechnicalEventTypes.WorkerWarning, Timestamp = DateTime.UtcNow.AddHours(-1), Title = "slow", Properties = new NewTechnicalEventProperty[0] })).Resource.EventId;
 
             var technicalEvent = await events.GetTechnicalEventById(eventId);
+            await events.DeleteTechnicalEvents(DateTime.UtcNow);
 
             Assert.Equal((TechnicalEventTypes.WorkerWarning, "slow"), (technicalEvent.EventType, technicalEvent.Title));
+            Assert.Null(await events.GetTechnicalEventById(eventId));
         }
 
         [Fact]

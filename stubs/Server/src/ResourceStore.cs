@@ -49,7 +49,8 @@ namespace Stubs.Server
 
     /// <summary>
     /// Items created in a collection (resource name and id, read back under any route that ends in the resource and
-    /// the id; parents are the ids named in the route before it) and items stored at a path of their own.
+    /// the id; parents are the ids named in the route before it and the segment just before it) and items stored at a
+    /// path of their own.
     /// </summary>
     internal sealed class ResourceStore
     {
@@ -60,6 +61,7 @@ namespace Stubs.Server
 
         private readonly List<Entry> _entries = new List<Entry>();
         private readonly HashSet<string> _plainIdResources;
+        private readonly HashSet<string> _collections = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         private readonly object _lock = new object();
 
         public ResourceStore(IEnumerable<string> plainIdResources)
@@ -87,17 +89,17 @@ namespace Stubs.Server
         {
             var entry = Find(request.Segments);
             if (entry != null)
-                return entry.File != null ? new Reply { Status = 200, File = entry.File } : Reply.Of(200, entry.Json);
+                return entry.File != null && entry.Path != null ? new Reply { Status = 200, File = entry.File } : Reply.Of(200, entry.Json);
 
             if (request.Segments.Count == 0 || IsKey(request.Segments.Last()))
                 return NotFound(request);
 
             var prefix = request.Path + "/";
-            var items = List(request).Select(e => e.Path != null ? new JValue(e.Path.Substring(prefix.Length)) : e.Json).ToList();
-            if (items.Count == 0 && !IsPlural(request.Segments.Last()))
+            var items = List(request, request.Segments.Count - 1).Select(e => e.Path != null ? new JValue(e.Path.Substring(prefix.Length)) : e.Json).ToList();
+            var paged = request.Versioned || request.Query["count"] != null || request.Query["offset"] != null;
+            if (items.Count == 0 && !paged && !IsPlural(request.Segments.Last()) && !_collections.Contains(request.Segments.Last()))
                 return NotFound(request);
 
-            var paged = request.Versioned || request.Query["count"] != null || request.Query["offset"] != null;
             return Reply.Of(200, paged ? Page(items, request.Query) : new JArray(items));
         }
 
@@ -136,7 +138,8 @@ namespace Stubs.Server
             if (request.Segments.Count == 0)
                 return Reply.Of(405);
 
-            var entry = Find(request.Segments) ?? AtPath(request, null, null);
+            var setsField = request.Json is JObject body && body.GetValue(request.Segments.Last(), StringComparison.OrdinalIgnoreCase) != null;
+            var entry = Find(request.Segments) ?? (setsField ? Find(request.Segments.Take(request.Segments.Count - 1).ToList()) : null) ?? AtPath(request, null, null);
             if (request.File != null)
                 entry.File = request.File;
             else if (entry.Json is JObject stored && request.Json is JObject update)
@@ -148,6 +151,10 @@ namespace Stubs.Server
             return reply ?? Reply.Of(200, entry.Json);
         }
 
+        /// <summary>
+        /// Removes the item a route names, or the items of the collection it names: at its end, before a parent
+        /// (<c>contents/testRuns/{id}</c>) or before a time (<c>technicalEvents/{time}</c>: the items dated before it).
+        /// </summary>
         private Reply Delete(StoreRequest request)
         {
             var entry = Find(request.Segments);
@@ -157,10 +164,14 @@ namespace Stubs.Server
                 return Reply.Of(200, 1);
             }
 
-            if (request.Segments.Count == 0 || IsKey(request.Segments.Last()))
+            var segments = request.Segments;
+            var keyed = segments.Count > 0 && IsKey(segments.Last());
+            var dated = DateTimeOffset.TryParse(segments.LastOrDefault(), CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out var time) && keyed;
+            var at = !keyed ? segments.Count - 1 : dated ? segments.Count - 2 : segments.Count - 3;
+            if (at < 0 || IsKey(segments[at]) || Same(segments[at], "api"))
                 return NotFound(request);
 
-            var removed = List(request).ToList();
+            var removed = List(request, at).Where(e => !dated || DatedBefore(e, time)).ToList();
             _entries.RemoveAll(removed.Contains);
             return Reply.Of(200, removed.Count);
         }
@@ -180,10 +191,14 @@ namespace Stubs.Server
                    ?? candidates.FirstOrDefault(e => e.Json is JObject item && item.Properties().Any(p => Same(Text(p.Value), key)));
         }
 
-        private IEnumerable<Entry> List(StoreRequest request)
+        /// <summary>
+        /// The items of the collection named at <paramref name="at"/>, with the route's parents (those after it too) and
+        /// the query's values, and the files stored under the route.
+        /// </summary>
+        private IEnumerable<Entry> List(StoreRequest request, int at)
         {
-            var resource = request.Segments.Last();
-            var parents = Parents(request.Segments, request.Segments.Count - 1).ToList();
+            var resource = request.Segments[at];
+            var parents = Parents(request.Segments, at + 2 < request.Segments.Count ? request.Segments.Count : at).ToList();
             var prefix = request.Path + "/";
             return _entries.Where(e => e.Path == null && Same(e.Resource, resource) && HasParents(e, parents) && HasQueryValues(e, request.Query)
                                        || e.Path != null && e.File != null && e.Path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase));
@@ -213,6 +228,7 @@ namespace Stubs.Server
             foreach (var parent in parents.Where(parent => item != null))
                 Set(item, IdName(parent.Name), parent.Value);
 
+            _collections.Add(resource);
             var id = Guid.NewGuid().ToString();
             var entry = new Entry { Resource = resource, File = file, Json = item == null ? json : WithId(item, IdNames(resource), out id, id) };
             entry.Id = id;
@@ -257,6 +273,10 @@ namespace Stubs.Server
             parents.All(parent => entry.Json is JObject item
                                   && IdNames(parent.Name).Any(name => Same(Text(item.GetValue(name, StringComparison.OrdinalIgnoreCase)), parent.Value)));
 
+        private static bool DatedBefore(Entry entry, DateTimeOffset time) =>
+            entry.Json is JObject item && item.Properties().Any(p => p.Value.Type == JTokenType.String
+                && DateTimeOffset.TryParse((string)p.Value, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out var date) && date < time);
+
         /// <summary>
         /// The filters of a list: each query key (other than paging) names a field, or the singular of one, that holds one of its values.
         /// </summary>
@@ -270,12 +290,13 @@ namespace Stubs.Server
             });
 
         /// <summary>
-        /// The ids named in a route before <paramref name="end"/>: each name followed by a key.
+        /// The ids named in a route before <paramref name="end"/>: each name (other than <c>api</c>) followed by a key, or by
+        /// the segment just before <paramref name="end"/> whatever its form (<c>domains/corp/accounts</c>).
         /// </summary>
         private static IEnumerable<(string Name, string Value)> Parents(IReadOnlyList<string> segments, int end)
         {
             for (var i = 0; i + 1 < end; i++)
-                if (!IsKey(segments[i]) && IsKey(segments[i + 1]))
+                if (!IsKey(segments[i]) && (IsKey(segments[i + 1]) || i + 2 == end) && !Same(segments[i], "api"))
                     yield return (segments[i], segments[i + 1]);
         }
 
