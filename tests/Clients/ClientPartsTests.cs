@@ -110,6 +110,7 @@ namespace Tests.Clients
         {
             var latencies = _standIn.Get<ILatencyClient>();
             var sessionId = Guid.NewGuid();
+            Assert.Empty(await latencies.GetLatenciesBySession(sessionId));
             var latencyId = (await latencies.AddLatency(sessionId, new NewLatency { Value = 42, Timestamp = DateTime.UtcNow })).Resource.LatencyId;
 
             var latency = await latencies.GetLatency(latencyId);

@@ -61,12 +61,13 @@ namespace Stubs.Server
 
         private readonly List<Entry> _entries = new List<Entry>();
         private readonly HashSet<string> _plainIdResources;
-        private readonly HashSet<string> _collections = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        private readonly HashSet<string> _collections;
         private readonly object _lock = new object();
 
-        public ResourceStore(IEnumerable<string> plainIdResources)
+        public ResourceStore(IEnumerable<string> plainIdResources, IEnumerable<string> collections)
         {
             _plainIdResources = new HashSet<string>(plainIdResources ?? new string[0], StringComparer.OrdinalIgnoreCase);
+            _collections = new HashSet<string>(collections ?? new string[0], StringComparer.OrdinalIgnoreCase);
         }
 
         public Reply Answer(StoreRequest request)

@@ -27,6 +27,11 @@ namespace Stubs.Server
         public string[] PlainIdResources { get; set; } = new string[0];
 
         /// <summary>
+        /// Collections whose names aren't plurals (e.g. <c>latency</c>): read as an empty list before anything is stored in them.
+        /// </summary>
+        public string[] Collections { get; set; } = new string[0];
+
+        /// <summary>
         /// First path segments served as another path (e.g. static <c>content</c> files under <c>api/contentFiles</c>).
         /// </summary>
         public Dictionary<string, string> Aliases { get; set; } = new Dictionary<string, string>();

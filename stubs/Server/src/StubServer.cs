@@ -43,7 +43,7 @@ namespace Stubs.Server
         public StubServer(ServerSettings settings)
         {
             _settings = settings ?? throw new ArgumentNullException(nameof(settings));
-            _store = new ResourceStore(settings.PlainIdResources);
+            _store = new ResourceStore(settings.PlainIdResources, settings.Collections);
             Port = settings.Port > 0 ? settings.Port : FreePort();
             BaseAddress = new Uri($"http://127.0.0.1:{Port}/");
             _listener.Prefixes.Add(BaseAddress.ToString());
