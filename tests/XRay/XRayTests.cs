@@ -17,6 +17,7 @@ using SeldaFen.Automation.Win32;
 using SeldaFen.Automation.Win32.Components;
 using SeldaFen.Automation.Win32.Web;
 using SeldaFen.Engine.ScriptBase;
+using SeldaFen.Engine.ScriptBase.Components;
 using SeldaFen.ScriptCompiler.Compiler;
 using Tests.Scripts;
 using Xunit;
@@ -128,16 +129,19 @@ namespace Tests.XRay
                 tool.Ui(() => tool.Control<ComboBox>("ActionSelector").SelectedIndex = 0);
                 var executing = tool.ClickLater("ExecuteButton");
 
-                // The click on the dialog's button ends it, and the tool tells so.
+                // The click on the dialog's button ends it, and the tool tells so. The pointer resting meanwhile has
+                // the tool look at the ended dialog's window, and the tool goes on marking windows after.
+                Assert.True(dialog.Process.WaitForExit(10000));
+                tool.RestAt(60, 60);
                 Assert.Equal("XRay Message", tool.AnswerMessageBox("XRay Message"));
                 Assert.True(executing.Wait(10000));
-                Assert.True(dialog.Process.HasExited);
                 tool.Until(() => tool.Text("StartApplicationButton") == "START", "the tool to let go of the ended application");
+                AttachByAiming(tool, tool.StartDialog(40, 40, "Again").Window);
             }
         }
 
         [Fact]
-        public void RecordsTheClicksOnAnObjectAsScriptLinesThatCompile()
+        public void RecordsTheClicksAndTheTextTypedOnAnObjectAsScriptLinesThatCompile()
         {
             using (var tool = new XRayTool())
             {
@@ -153,6 +157,14 @@ namespace Tests.XRay
                 tool.UserClick();
                 tool.Ui(() => tool.Control<CheckBox>("MatchExactClickPointCheckBox").Checked = true);
                 tool.UserClick();
+                var point = Cursor.Position;
+                // A key typed on the object asks for the text to type; OK closes the prompt and records the line.
+                tool.UserKey(KeyCode.X);
+                tool.AnswerDialog(f => f is TypeInputForm, f =>
+                {
+                    f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    return true;
+                });
                 var stopping = tool.HandleLater("StartInteractionButton_Click", "StartInteractionButton");
                 var script = tool.AnswerDialog(f => f is InteractionScript, f =>
                 {
@@ -163,14 +175,15 @@ namespace Tests.XRay
 
                 var lines = script.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                 var control = "MainWindow.FindControl(\"^Label$\", \"^Record$\")";
-                var point = Cursor.Position;
                 Assert.Equal("// Begin XRay execute ", lines[0]);
                 Assert.Equal(control + ".Click();", lines[1]);
                 Assert.Matches(@"^Wait\(0\.\d\);$", lines[2]);
                 Assert.Equal(control + ".Click();", lines[3]);
                 Assert.Matches(@"^Wait\(0\.\d\);$", lines[4]);
                 Assert.Equal($"{control}.Click({point.X - label.X}, {point.Y - label.Y});", lines[5]);
-                Assert.Equal(6, lines.Length);
+                Assert.Matches(@"^Wait\([\d.]+\);$", lines[6]);
+                Assert.Equal(control + ".Type(\"x\");", lines[7]);
+                Assert.Equal(8, lines.Length);
 
                 var (errors, assembly) = new Compiler().GenerateAssembly(
                     $"using SeldaFen.Engine.ScriptBase; public class Recorded : ScriptBase {{ public void Execute() {{ {script} }} }}");
@@ -208,6 +221,25 @@ namespace Tests.XRay
                     tool.Click("startBrowserButton");
                 }
 
+                Assert.Equal("START", tool.Text("startBrowserButton"));
+            }
+        }
+
+        [Fact]
+        public void ABrowserThatCannotStart_IsToldAndLeftReadyToStartAgain()
+        {
+            using (var tool = new XRayTool())
+            {
+                tool.Ui(() =>
+                {
+                    tool.Control<TabControl>("applicationTypeTab").SelectedIndex = 1;
+                    tool.Control<ComboBox>("browserSelector").SelectedItem = BrowserTypes.Edge;
+                });
+
+                var starting = tool.ClickLater("startBrowserButton");
+
+                Assert.Equal("Cannot start browser", tool.AnswerMessageBox("Cannot start browser"));
+                Assert.True(starting.Wait(10000));
                 Assert.Equal("START", tool.Text("startBrowserButton"));
             }
         }

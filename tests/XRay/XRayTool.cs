@@ -11,6 +11,7 @@ using ApplicationXRay.UserInputHooks;
 using SeldaFen.Automation.Input;
 using SeldaFen.Automation.Win32;
 using SeldaFen.Automation.Win32.Components;
+using SeldaFen.Engine.ScriptBase.Components;
 
 namespace Tests.XRay
 {
@@ -165,6 +166,17 @@ namespace Tests.XRay
             Thread.Sleep(200);
             Mouse.MouseUp();
             Thread.Sleep(200);
+        }
+
+        /// <summary>
+        /// A key pressed as long as a user's, so that the hook that watches the keys sees it go down and up.
+        /// </summary>
+        public void UserKey(KeyCode key)
+        {
+            var keyboard = new Keyboard();
+            keyboard.KeyDown(key);
+            Thread.Sleep(200);
+            keyboard.KeyUp(key);
         }
 
         /// <summary>

@@ -28,7 +28,13 @@ namespace ApplicationXRay.Forms
             AcceptButton = okButton;
             CancelButton = cancelButton;
 
-            okButton.Click += (sender, e) => Result = _inputText.Text;
+            // A button's DialogResult closes the form only when it is shown modally; the recording shows it modeless.
+            okButton.Click += (sender, e) =>
+            {
+                Result = _inputText.Text;
+                Close();
+            };
+            cancelButton.Click += (sender, e) => Close();
         }
 
         /// <summary>

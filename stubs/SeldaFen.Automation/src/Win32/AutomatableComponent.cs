@@ -72,14 +72,12 @@ namespace SeldaFen.Automation.Win32
 
         /// <summary>
         /// The window's place on the screen, as xwininfo gives it (xdotool's geometry counts a child window's offset
-        /// in its parent twice).
+        /// in its parent twice); empty when the window is gone, as user32 answers for a destroyed window.
         /// </summary>
         public WindowBounds GetWindowRectangle()
         {
-            var info = XTools.Run("xwininfo", "-id", Id);
-            int Value(string name) => int.Parse(Regex.Match(info, name + @":\s+(-?\d+)").Groups[1].Value);
-
-            return new WindowBounds(Value("Absolute upper-left X"), Value("Absolute upper-left Y"), Value("Width"), Value("Height"));
+            var info = XTools.TryRun("xwininfo", "-id", Id);
+            return info == null ? new WindowBounds(0, 0, 0, 0) : ToBounds(info);
         }
 
         public void Minimize()
@@ -208,7 +206,7 @@ namespace SeldaFen.Automation.Win32
             WindowBounds bounds;
             try
             {
-                bounds = GetWindowRectangle();
+                bounds = ToBounds(XTools.Run("xwininfo", "-id", Id));
             }
             catch (Exception) when (continueOnError)
             {
@@ -216,6 +214,13 @@ namespace SeldaFen.Automation.Win32
             }
 
             return action(bounds.X + bounds.Width / 2.0, bounds.Y + bounds.Height / 2.0);
+        }
+
+        private static WindowBounds ToBounds(string xwininfoOutput)
+        {
+            int Value(string name) => int.Parse(Regex.Match(xwininfoOutput, name + @":\s+(-?\d+)").Groups[1].Value);
+
+            return new WindowBounds(Value("Absolute upper-left X"), Value("Absolute upper-left Y"), Value("Width"), Value("Height"));
         }
 
         private IAutomatableComponent WaitForControl(int timeoutInSeconds, bool continueOnError, string conditions, Func<IntPtr?> find)

@@ -156,8 +156,9 @@ namespace SeldaFen.Automation.Win32.Web
             }
             finally
             {
+                // The driver disposes its service, also when it fails to start; a service that never started throws
+                // when it is disposed.
                 _driver?.Dispose();
-                _service?.Dispose();
                 _driver = null;
                 _service = null;
                 if (Directory.Exists(UserDataFolder))
