@@ -14,7 +14,12 @@ public class SampleScript : ScriptBase
         CreateEvent("Dialog started", "The sample dialog is on the screen");
         var dialogProcess = MainWindow.GetProcess();
 
-        // File keywords, in a folder named by the parameters (.prm).
+        // File keywords, in a folder named by the parameters (.prm); without it the folder would be the temp folder itself.
+        if (GetParameterValue("work_folder") == "")
+        {
+            ABORT("Sample.prm names the work folder (work_folder=...)");
+        }
+
         var folder = Path.Combine(Path.GetTempPath(), GetParameterValue("work_folder"));
         StartTimer("files");
         RemoveFolder(folder, true);
