@@ -31,7 +31,7 @@ namespace MideZa.HttpClients
         public static async Task<DownloadedFile> ToDownloadedFile(this HttpResponseMessage response)
         {
             var content = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-            return new DownloadedFile(content, response.Content.Headers.ContentDisposition?.FileName, response.Content.Headers.ContentType?.MediaType);
+            return new DownloadedFile(content, response.Content.Headers.ContentDisposition?.FileName?.Trim('"'), response.Content.Headers.ContentType?.MediaType);
         }
 
         public static async Task<int> ToInt(this HttpResponseMessage response)

@@ -40,13 +40,14 @@ namespace Tests.Clients
         {
             var contents = _standIn.Get<IContentsClient>();
             var testRunId = Guid.NewGuid();
-            var first = await contents.CreateReportContent(testRunId, new MemoryStream(new byte[] { 1, 2 }), "Lab", 7);
+            var first = await contents.CreateReportContent(testRunId, new MemoryStream(new byte[] { 1, 2 }), "Lab A", 7);
 
-            var second = await contents.CreateReportContent(testRunId, new MemoryStream(new byte[] { 3 }), "Lab", 8);
+            var second = await contents.CreateReportContent(testRunId, new MemoryStream(new byte[] { 3 }), "Lab A", 8);
             var report = await contents.GetReportFileByTestRunId(testRunId);
 
             Assert.Equal((first.Location, first.Resource.ContentId), (second.Location, second.Resource.ContentId));
-            Assert.Equal("Lab.7.pdf", report.Filename);
+            // A name with a space is sent quoted, and comes back without its quotes.
+            Assert.Equal("Lab A.7.pdf", report.Filename);
             Assert.Equal(new byte[] { 1, 2 }, report.Content);
         }
     }
