@@ -160,11 +160,15 @@ namespace Tests.XRay
                 var point = Cursor.Position;
                 // A key typed on the object asks for the text to type; OK closes the prompt and records the line.
                 tool.UserKey(KeyCode.X);
-                tool.AnswerDialog(f => f is TypeInputForm, f =>
+                // The tool's own focus click leaves the pointer in the prompt, on none of its controls.
+                var focusClick = tool.AnswerDialog(f => f is TypeInputForm, f =>
                 {
+                    var inPrompt = f.PointToClient(Cursor.Position);
+                    var onEmptyArea = f.ClientRectangle.Contains(inPrompt) && f.GetChildAtPoint(inPrompt) == null;
                     f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                    return true;
+                    return onEmptyArea;
                 });
+                Assert.True(focusClick);
                 var stopping = tool.HandleLater("StartInteractionButton_Click", "StartInteractionButton");
                 var script = tool.AnswerDialog(f => f is InteractionScript, f =>
                 {

@@ -17,7 +17,9 @@ namespace ApplicationXRay.Forms
             Text = @"Type text";
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             StartPosition = FormStartPosition.Manual;
-            ClientSize = new Size(300, 70);
+            // Tall enough that the recording's focus click, 100 px right of and below the form's corner, lands on
+            // its empty client area, below the text box and left of the buttons.
+            ClientSize = new Size(300, 120);
             Location = new Point(x - Width / 2, y - Height / 2);
             TopMost = true;
 
