@@ -4,7 +4,8 @@ using SeldaFen.Engine.ScriptBase.Components;
 namespace ApplicationXRay.Actions
 {
     /// <summary>
-    /// The actions on the objects of an application's windows, in the order the list shows them.
+    /// The actions on the objects of an application's windows, in the order the list shows them. The objects act
+    /// with their own mouse and keyboard, so the ones given are not needed here.
     /// </summary>
     public static class Win32ActionRegistry
     {
@@ -14,10 +15,10 @@ namespace ApplicationXRay.Actions
         {
             Actions = new IAction[]
             {
-                new Win32Click(mouse),
-                new Win32DoubleClick(mouse),
-                new Win32RightClick(mouse),
-                new TypeToControl(keyboard),
+                new Win32Click(),
+                new Win32DoubleClick(),
+                new Win32RightClick(),
+                new TypeToControl(),
                 new Win32GetTitle()
             };
         }

@@ -1,20 +1,10 @@
-using System;
-using SeldaFen.Engine.ScriptBase.Components;
-
 namespace ApplicationXRay.Actions.Win32
 {
     /// <summary>
-    /// Types the user's text into a window's control, after giving it the focus.
+    /// Types the user's text into a window's control, which takes the focus first.
     /// </summary>
     public class TypeToControl : IAction
     {
-        private readonly IKeyboard _keyboard;
-
-        public TypeToControl(IKeyboard keyboard)
-        {
-            _keyboard = keyboard ?? throw new ArgumentNullException(nameof(keyboard));
-        }
-
         public bool NeedsText => true;
 
         public bool ValidateContext(ActionContext context)
@@ -29,8 +19,7 @@ namespace ApplicationXRay.Actions.Win32
 
         public string Execute(ActionContext context)
         {
-            context.Control.Focus();
-            _keyboard.Type(context.Text, 300, false);
+            context.Control.Type(context.Text, 300, false);
             return null;
         }
 

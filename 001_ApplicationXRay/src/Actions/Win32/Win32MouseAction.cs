@@ -1,5 +1,4 @@
-using System;
-using SeldaFen.Engine.ScriptBase.Components;
+using SeldaFen.Automation.Win32;
 
 namespace ApplicationXRay.Actions.Win32
 {
@@ -12,14 +11,11 @@ namespace ApplicationXRay.Actions.Win32
         private readonly string _name;
         private readonly string _keyword;
 
-        protected Win32MouseAction(IMouse mouse, string name, string keyword)
+        protected Win32MouseAction(string name, string keyword)
         {
-            Mouse = mouse ?? throw new ArgumentNullException(nameof(mouse));
             _name = name;
             _keyword = keyword;
         }
-
-        protected IMouse Mouse { get; }
 
         public bool NeedsText => false;
 
@@ -36,12 +32,11 @@ namespace ApplicationXRay.Actions.Win32
 
         public string Execute(ActionContext context)
         {
-            var center = context.Control.GetWindowRectangle().Center;
-            Act(center.X, center.Y);
+            Act(context.Control);
             return null;
         }
 
-        protected abstract void Act(double x, double y);
+        protected abstract void Act(IAutomatableComponent control);
 
         public override string ToString()
         {
@@ -51,28 +46,28 @@ namespace ApplicationXRay.Actions.Win32
 
     public class Win32Click : Win32MouseAction
     {
-        public Win32Click(IMouse mouse) : base(mouse, "Click", "Click")
+        public Win32Click() : base("Click", "Click")
         {
         }
 
-        protected override void Act(double x, double y) => Mouse.Click(x, y);
+        protected override void Act(IAutomatableComponent control) => control.Click(false);
     }
 
     public class Win32DoubleClick : Win32MouseAction
     {
-        public Win32DoubleClick(IMouse mouse) : base(mouse, "Double click", "DoubleClick")
+        public Win32DoubleClick() : base("Double click", "DoubleClick")
         {
         }
 
-        protected override void Act(double x, double y) => Mouse.DoubleClick(x, y);
+        protected override void Act(IAutomatableComponent control) => control.DoubleClick(false);
     }
 
     public class Win32RightClick : Win32MouseAction
     {
-        public Win32RightClick(IMouse mouse) : base(mouse, "Right click", "RightClick")
+        public Win32RightClick() : base("Right click", "RightClick")
         {
         }
 
-        protected override void Act(double x, double y) => Mouse.RightClick(x, y);
+        protected override void Act(IAutomatableComponent control) => control.RightClick(false);
     }
 }
