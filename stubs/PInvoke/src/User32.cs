@@ -4,6 +4,7 @@
 // (libX11's XQueryPointer and XQueryKeymap).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using SeldaFen.Automation.Win32.WindowsAPI;
 
@@ -17,6 +18,7 @@ namespace PInvoke
 
         private static readonly object DisplayLock = new object();
         private static IntPtr _display;
+        private static KeyValuePair<int, byte>[] _keyCodes;
 
         /// <summary>
         /// The mouse buttons among the virtual keys, with the X pointer state that tells they are down.
@@ -49,9 +51,16 @@ namespace PInvoke
         {
             lock (DisplayLock)
             {
-                if (_display == IntPtr.Zero && (_display = XOpenDisplay(null)) == IntPtr.Zero)
+                if (_display == IntPtr.Zero)
                 {
-                    return false;
+                    if ((_display = XOpenDisplay(null)) == IntPtr.Zero)
+                    {
+                        return false;
+                    }
+
+                    // Xlib keeps the keyboard mapping it read first, so each key's code is looked up once.
+                    _keyCodes = KeySyms.Select(key => new KeyValuePair<int, byte>(key.Key, XKeysymToKeycode(_display, new IntPtr(key.Value))))
+                        .Where(key => key.Value != 0).ToArray();
                 }
 
                 XQueryPointer(_display, XDefaultRootWindow(_display), out _, out _, out _, out _, out _, out _, out var mask);
@@ -64,10 +73,9 @@ namespace PInvoke
                     lpKeyState[button.Key] = (mask & button.Value) != 0 ? (byte)0x80 : (byte)0;
                 }
 
-                foreach (var key in KeySyms)
+                foreach (var key in _keyCodes)
                 {
-                    var keyCode = XKeysymToKeycode(_display, new IntPtr(key.Value));
-                    if (keyCode != 0 && (keys[keyCode / 8] & (1 << (keyCode % 8))) != 0)
+                    if ((keys[key.Value / 8] & (1 << (key.Value % 8))) != 0)
                     {
                         lpKeyState[key.Key] = 0x80;
                     }

@@ -60,7 +60,7 @@ namespace SeldaFen.Automation.Win32
         /// </summary>
         public int GetVirtualZOrder()
         {
-            var parent = Regex.Match(XTools.TryRun("xwininfo", "-tree", "-id", Id) ?? "", "Parent window id: (0x[0-9a-fA-F]+)");
+            var parent = Regex.Match(XTools.TryRun("xwininfo", "-children", "-id", Id) ?? "", "Parent window id: (0x[0-9a-fA-F]+)");
             if (!parent.Success)
             {
                 return -1;
@@ -213,7 +213,7 @@ namespace SeldaFen.Automation.Win32
                 return false;
             }
 
-            return action(bounds.X + bounds.Width / 2.0, bounds.Y + bounds.Height / 2.0);
+            return action(bounds.Center.X, bounds.Center.Y);
         }
 
         private static WindowBounds ToBounds(string xwininfoOutput)
