@@ -11,16 +11,14 @@ using System.Threading.Tasks;
 using Engine.OS.Win32.WindowsSession;
 using MideZa.Core.Time;
 using MideZa.HttpClients.Authentication;
-using Microsoft.CodeAnalysis;
-using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Program = PrireVik.Engine.Program;
 using PrireVik.Engine.DI;
-using SeldaFen.Engine.ScriptBase;
 using Stubs.Server;
+using Tests.Scripts;
 using WindowsHost;
 using Xunit;
 
@@ -161,26 +159,9 @@ namespace Tests.EngineRuns
         {
             var applicationId = Guid.NewGuid();
             Post("api/applications", new { applicationId, name = "App " + applicationId, applicationType = 1, commandLine });
-            PutFile($"api/scripts/{applicationId}", Compile(script), "script.dll");
+            PutFile($"api/scripts/{applicationId}", ScriptAssemblies.Compile(script), "script.dll");
             Put($"api/scripts/{applicationId}/parameterValues/runTime", new object[0]);
             return applicationId;
-        }
-
-        /// <summary>
-        /// Compiles a script against the assemblies this test process has loaded from files.
-        /// </summary>
-        public static byte[] Compile(string script)
-        {
-            _ = typeof(ScriptBase).Assembly;
-            var references = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => MetadataReference.CreateFromFile(a.Location));
-            var compilation = CSharpCompilation.Create("Script" + Guid.NewGuid().ToString("N"), new[] { CSharpSyntaxTree.ParseText("using SeldaFen.Engine.ScriptBase; " + script) },
-                references, new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary, assemblyIdentityComparer: DesktopAssemblyIdentityComparer.Default));
-            using (var stream = new MemoryStream())
-            {
-                var result = compilation.Emit(stream);
-                Assert.True(result.Success, string.Join("; ", result.Diagnostics));
-                return stream.ToArray();
-            }
         }
 
         private JToken Send(HttpMethod method, string path, object body)

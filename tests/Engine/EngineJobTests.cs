@@ -7,7 +7,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Engine.BusinessLogic.LoginTimes;
 using Engine.BusinessLogic.Results;
-using Engine.OS.Win32.WindowsIdentityService;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Microsoft.Win32;
@@ -144,17 +143,9 @@ namespace Tests.EngineRuns
             using (var shell = Process.Start(shellPath, "60"))
             using (var host = new EngineHost(hostData))
             {
-                var groupPolicies = $@"SOFTWARE\Microsoft\Windows\CurrentVersion\Group Policy\State\{WindowsIdentityService.UserSid.Value}";
                 try
                 {
-                    using (var key = Registry.LocalMachine.CreateSubKey(groupPolicies + @"\Extension-List\{00000000-0000-0000-0000-000000000000}"))
-                    {
-                        foreach (var (name, fileTime) in new[] { ("StartTime", connection.AddSeconds(8).ToFileTimeUtc()), ("EndTime", connection.AddSeconds(10.25).ToFileTimeUtc()) })
-                        {
-                            key.SetValue(name + "Lo", unchecked((int)fileTime));
-                            key.SetValue(name + "Hi", (int)(fileTime >> 32));
-                        }
-                    }
+                    OsHost.WriteGroupPolicyTimes(connection, 8, 10.25);
 
                     var properties = new[] { new { environmentPropertyId = "shell-executable", value = Path.GetFileName(shellPath) } };
                     var requestId = host.SeedLauncherSession(host.SeedAccount(), new Guid[0], environmentProperties: properties, connectionStartTime: connection);
@@ -170,7 +161,7 @@ namespace Tests.EngineRuns
                 }
                 finally
                 {
-                    Registry.LocalMachine.DeleteSubKeyTree(groupPolicies, false);
+                    Registry.LocalMachine.DeleteSubKeyTree(OsHost.GroupPolicyPath, false);
                     shell.Kill();
                     shell.WaitForExit();
                     Directory.Delete(Path.GetDirectoryName(shellPath), true);

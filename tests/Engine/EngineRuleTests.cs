@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using Engine.BusinessLogic.Licensing;
 using Engine.BusinessLogic.Results;
@@ -12,6 +10,7 @@ using Engine.ScriptSandbox.Services;
 using MideZa.Core.Time;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
+using Tests.Foundation;
 using Xunit;
 using Program = PrireVik.Engine.Program;
 
@@ -41,10 +40,7 @@ namespace Tests.EngineRuns
         [Fact]
         public async Task TheLicenceCheckRefusesWhenTheServerCannotBeReached()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var closedPort = LoopbackServer.FreePort();
 
             using (var host = new EngineHost(settings: $"--Services:SystemConfigurationUrl=http://127.0.0.1:{closedPort}/"))
             {

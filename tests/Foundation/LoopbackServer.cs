@@ -22,10 +22,7 @@ namespace Tests.Foundation
         public LoopbackServer(Func<HttpListenerRequest, string, Reply> handler)
         {
             _handler = handler;
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = FreePort();
             BaseUrl = $"http://127.0.0.1:{Port}";
             _listener.Prefixes.Add(BaseUrl + "/");
             _listener.Start();
@@ -33,6 +30,18 @@ namespace Tests.Foundation
         }
 
         public int Port { get; }
+
+        /// <summary>
+        /// A port on 127.0.0.1 that nothing listens on now.
+        /// </summary>
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
 
         public string BaseUrl { get; }
 
@@ -77,7 +86,7 @@ namespace Tests.Foundation
                 if (reply.Location != null)
                     context.Response.Headers["Location"] = reply.Location;
                 var bytes = Encoding.UTF8.GetBytes(reply.Body ?? string.Empty);
-                context.Response.ContentType = "application/json";
+                context.Response.ContentType = reply.ContentType;
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();
@@ -91,9 +100,12 @@ namespace Tests.Foundation
             public int Status { get; set; }
             public string Body { get; set; }
             public string Location { get; set; }
+            public string ContentType { get; set; } = "application/json";
 
             public static Reply Json(int status, string body, string location = null) =>
                 new Reply { Status = status, Body = body, Location = location };
+
+            public static Reply Html(string page) => new Reply { Status = 200, Body = page, ContentType = "text/html" };
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Tests.OS
             Environment.SetEnvironmentVariable("SESSIONNAME", sessionName);
             using (var host = new OsHost($"{{ 'wmi': {wmi.Replace("$S", Session.ToString())} }}"))
             {
-                var session = new WindowsSession(host.Get<IWmiQueryServiceFactory>(), host.Get<Engine.OS.Win32.RegistryReader.IWindowsRegistryReader>(), new SinkLogger<WindowsSession>(host.Log));
+                var session = host.Get<WindowsSession>();
 
                 Assert.Equal(expected, session.RemoteSession.RemotingProtocol.ToString());
                 Assert.Equal(expected != "None", session.RemoteSession.IsRemoteSession);

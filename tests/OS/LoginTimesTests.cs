@@ -36,23 +36,8 @@ namespace Tests.OS
             }
         }
 
-        private static string GroupPolicyPath => $@"SOFTWARE\Microsoft\Windows\CurrentVersion\Group Policy\State\{WindowsIdentityService.UserSid.Value}";
-
         private static string Event(int id, double secondsAfterConnection)
             => $"{{ 'eventId': {id}, 'sessionId': {Session}, 'timeUtc': '{Connection.AddSeconds(secondsAfterConnection):o}' }}";
-
-        private static void WriteGroupPolicyTimes(double startSeconds, double endSeconds)
-        {
-            using (var key = Registry.LocalMachine.CreateSubKey(GroupPolicyPath + @"\Extension-List\{00000000-0000-0000-0000-000000000000}"))
-            {
-                foreach (var (name, seconds) in new[] { ("StartTime", startSeconds), ("EndTime", endSeconds) })
-                {
-                    var fileTime = Connection.AddSeconds(seconds).ToFileTimeUtc();
-                    key.SetValue(name + "Lo", unchecked((int)fileTime));
-                    key.SetValue(name + "Hi", (int)(fileTime >> 32));
-                }
-            }
-        }
 
         // Each test reads the group policies of a user of its own, so that no earlier run's registry keys count.
         private static OsHost Host(string data)
@@ -70,7 +55,7 @@ namespace Tests.OS
         {
             using (var host = Host($"{{ 'events': [ {Event(1, 3)}, {Event(2, 7.5)} ] }}"))
             {
-                WriteGroupPolicyTimes(8, 10.25);
+                OsHost.WriteGroupPolicyTimes(Connection, 8, 10.25);
 
                 var times = await ReadLoginTimes(host);
 
@@ -92,7 +77,7 @@ namespace Tests.OS
                 e == "E1" ? Event(1, 3) : e == "E2" ? Event(2, 7.5) : e == "E2-early" ? Event(2, 1) : Event(1, -2));
             using (var host = Host($"{{ 'events': [ {string.Join(",", eventData)} ] }}"))
             {
-                WriteGroupPolicyTimes(8, 10);
+                OsHost.WriteGroupPolicyTimes(Connection, 8, 10);
 
                 var times = await ReadLoginTimes(host);
 
@@ -107,7 +92,7 @@ namespace Tests.OS
             {
                 var reading = ReadLoginTimes(host);
                 await Task.Delay(1000);
-                WriteGroupPolicyTimes(8, 9);
+                OsHost.WriteGroupPolicyTimes(Connection, 8, 9);
 
                 var times = await reading;
 
@@ -118,7 +103,7 @@ namespace Tests.OS
 
         public void Dispose()
         {
-            Registry.LocalMachine.DeleteSubKeyTree(GroupPolicyPath, false);
+            Registry.LocalMachine.DeleteSubKeyTree(OsHost.GroupPolicyPath, false);
             using (var key = Registry.CurrentUser.OpenSubKey(WinlogonPath, true))
             {
                 key?.DeleteValue("Shell", false);

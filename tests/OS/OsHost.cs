@@ -6,8 +6,10 @@ using Engine.OS.Win32.Latency;
 using Engine.OS.Win32.LoginTimes;
 using Engine.OS.Win32.Process;
 using Engine.OS.Win32.RegistryReader;
+using Engine.OS.Win32.WindowsIdentityService;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
+using Microsoft.Win32;
 using WindowsHost;
 using Xunit;
 
@@ -67,6 +69,23 @@ namespace Tests.OS
         public ServiceProvider Services { get; }
 
         public T Get<T>() => Services.GetRequiredService<T>();
+
+        /// <summary>The registry key of the user's group policy state, which 003 reads the group policy times from.</summary>
+        public static string GroupPolicyPath => $@"SOFTWARE\Microsoft\Windows\CurrentVersion\Group Policy\State\{WindowsIdentityService.UserSid.Value}";
+
+        /// <summary>Writes the start and end of a group policy extension, given in seconds after the connection.</summary>
+        public static void WriteGroupPolicyTimes(DateTime connection, double startSeconds, double endSeconds)
+        {
+            using (var key = Registry.LocalMachine.CreateSubKey(GroupPolicyPath + @"\Extension-List\{00000000-0000-0000-0000-000000000000}"))
+            {
+                foreach (var (name, seconds) in new[] { ("StartTime", startSeconds), ("EndTime", endSeconds) })
+                {
+                    var fileTime = connection.AddSeconds(seconds).ToFileTimeUtc();
+                    key.SetValue(name + "Lo", unchecked((int)fileTime));
+                    key.SetValue(name + "Hi", (int)(fileTime >> 32));
+                }
+            }
+        }
 
         /// <summary>A copy of sleep in a new temporary folder, under a name that no other process has.</summary>
         public static string NamedCopyOfSleep(string prefix)

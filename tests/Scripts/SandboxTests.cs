@@ -1,15 +1,10 @@
 using System;
-using System.Linq;
 using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using Engine.ScriptSandbox;
 using Engine.ScriptSandbox.ScriptRunning;
-using Microsoft.CodeAnalysis;
 using SeldaFen.Automation.Win32.Web;
-using SeldaFen.Engine.ScriptBase;
 using SeldaFen.Engine.ScriptBase.Components;
+using Tests.Foundation;
 using Xunit;
 
 namespace Tests.Scripts
@@ -20,24 +15,6 @@ namespace Tests.Scripts
     [Collection(DisplayCollection.Name)]
     public class SandboxTests
     {
-        /// <summary>
-        /// The runner's compiler, leaving out the test host's in-memory assemblies, which have no file to reference.
-        /// </summary>
-        private class TestHostScriptCompiler : SeldaFen.ScriptRunner.Compiler.ScriptCompiler
-        {
-            protected override MetadataReference[] GetReferences() =>
-                AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => (MetadataReference)MetadataReference.CreateFromFile(a.Location)).ToArray();
-        }
-
-        private static byte[] Compile(string classDeclaration)
-        {
-            // The compiler references the assemblies loaded so far, the script base among them.
-            _ = typeof(ScriptBase).Assembly;
-            var (errors, bytes) = new TestHostScriptCompiler().GenerateAssemblyBytes("using SeldaFen.Engine.ScriptBase; " + classDeclaration);
-            Assert.Empty(errors);
-            return bytes;
-        }
-
         [Theory]
         [InlineData("public class S : ScriptBase { void Execute() { StartTimer(\"Step\"); Wait(0.1); StopTimer(\"Step\"); CreateEvent(\"done\"); } }", false, ScriptResult.Ended, "")]
         [InlineData("public class S : ScriptBase { void Execute() { Log(\"go\"); throw new System.InvalidOperationException(\"broken step\"); } }", false, ScriptResult.EndedWithErrors,
@@ -49,7 +26,7 @@ namespace Tests.Scripts
         {
             var results = new RecordedResults { ScriptAbortRequested = abortRequested };
 
-            var answer = new Sandbox().RunScript(Compile(script), new SandboxSettings(), results);
+            var answer = new Sandbox().RunScript(ScriptAssemblies.Compile(script), new SandboxSettings(), results);
 
             Assert.Equal(expected, answer);
             Assert.Equal(expectedErrors, string.Join("; ", results.Errors));
@@ -60,7 +37,7 @@ namespace Tests.Scripts
         public void ShellExecute_GivesTheProgramsWindow_SkipsAMissingProgramOnRequest_AndAClosedWindowNamesNoProcess()
         {
             var results = new RecordedResults();
-            var script = Compile(@"public class S : ScriptBase { void Execute() {
+            var script = ScriptAssemblies.Compile(@"public class S : ScriptBase { void Execute() {
                 ShellExecute(""no-such-program"", """", false, 10, true);
                 var dialog = ShellExecute(""xmessage -name shelled -buttons OK:3 -default OK hello"", """", false);
                 Wait(2);
@@ -80,34 +57,19 @@ namespace Tests.Scripts
         [Fact]
         public void DrivesABrowserThroughALocalPage()
         {
-            var port = FreePort();
             var submitted = "";
-            using (var listener = new HttpListener())
+            using (var server = new LoopbackServer((request, body) =>
             {
-                listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-                listener.Start();
-                var server = new Thread(() =>
-                {
-                    while (listener.IsListening)
-                    {
-                        HttpListenerContext context;
-                        try { context = listener.GetContext(); } catch (HttpListenerException) { return; }
-                        var isDone = context.Request.Url.AbsolutePath == "/done";
-                        if (isDone) submitted = context.Request.QueryString["name"];
-                        var page = isDone
-                            ? $"<html><head><title>Done</title></head><body><h1>Thanks {WebUtility.HtmlEncode(submitted)}</h1></body></html>"
-                            : "<html><head><title>Form</title></head><body><form action='/done'><input id='name' name='name'><button id='go'>Go</button></form></body></html>";
-                        var bytes = Encoding.UTF8.GetBytes(page);
-                        context.Response.ContentType = "text/html";
-                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                        context.Response.Close();
-                    }
-                }) { IsBackground = true };
-                server.Start();
-
-                var settings = new SandboxSettings { ApplicationType = ApplicationTypes.Web, BrowserType = BrowserTypes.Chrome, CommandLine = "/usr/bin", WorkingFolder = $"http://127.0.0.1:{port}/form" };
+                var isDone = request.Url.AbsolutePath == "/done";
+                if (isDone) submitted = request.QueryString["name"];
+                return LoopbackServer.Reply.Html(isDone
+                    ? $"<html><head><title>Done</title></head><body><h1>Thanks {WebUtility.HtmlEncode(submitted)}</h1></body></html>"
+                    : "<html><head><title>Form</title></head><body><form action='/done'><input id='name' name='name'><button id='go'>Go</button></form></body></html>");
+            }))
+            {
+                var settings = new SandboxSettings { ApplicationType = ApplicationTypes.Web, BrowserType = BrowserTypes.Chrome, CommandLine = "/usr/bin", WorkingFolder = server.BaseUrl + "/form" };
                 var results = new RecordedResults();
-                var script = Compile(@"public class S : ScriptBase { void Execute() {
+                var script = ScriptAssemblies.Compile(@"public class S : ScriptBase { void Execute() {
                     StartBrowser(false, ""*/form"", 30);
                     FindWebComponentBySelector(""#name"").Type(""Bob"", 6000);
                     FindWebComponentBySelector(""#go"").Click();
@@ -123,15 +85,6 @@ namespace Tests.Scripts
                 Assert.Contains("chromedriver", results.Processes);
                 Assert.Contains(results.Logs, l => l.Contains("heading: Thanks Bob"));
             }
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

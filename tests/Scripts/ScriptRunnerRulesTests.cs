@@ -63,10 +63,7 @@ namespace Tests.Scripts
         [Fact]
         public void Timers_AreNamedInLowerCase_StartOnce_AndMustBeStopped()
         {
-            var services = new ServiceCollection()
-                .AddDomainDependencies()
-                .AddSingleton(new ScriptSettings("xmessage", "/tmp", "Script.cs", "", new Dictionary<string, string>()))
-                .BuildServiceProvider();
+            var services = Services("xmessage");
             var application = services.GetService<IComponentFactory>().CreateApplication("xmessage", "/tmp");
             var timers = services.GetService<ITimerRegistry>();
 
@@ -93,10 +90,7 @@ namespace Tests.Scripts
                 var reg = temp.File("Sample.reg", "Windows Registry Editor Version 5.00\n\n" +
                     $"[HKEY_CURRENT_USER\\{key}\\Old]\n\"Gone\"=\"soon\"\n\n[-HKEY_CURRENT_USER\\{key}\\Old]\n\n" +
                     $"[HKEY_CURRENT_USER\\{key}]\n@=\"default\"\n\"Path\"=\"C:\\\\Data \\\"x\\\"\"\n\"Count\"=dword:0000000a\n\"Bytes\"=hex:01,ff,\\\n  10\n\"Temp\"=\"x\"\n\"Temp\"=-\n");
-                var operatingSystem = new ServiceCollection()
-                    .AddDomainDependencies()
-                    .AddSingleton(new ScriptSettings("true", "/tmp", "Script.cs", "", new Dictionary<string, string>()))
-                    .BuildServiceProvider()
+                var operatingSystem = Services("true")
                     .GetService<IComponentFactory>()
                     .CreateOperatingSystem();
 
@@ -123,10 +117,7 @@ namespace Tests.Scripts
             {
                 var ended = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("true") { UseShellExecute = false });
                 ended.WaitForExit();
-                var runnerRegistry = new ServiceCollection()
-                    .AddDomainDependencies()
-                    .AddSingleton(new ScriptSettings("true", "/tmp", "Script.cs", temp.Path, new Dictionary<string, string>()))
-                    .BuildServiceProvider()
+                var runnerRegistry = Services("true", temp.Path)
                     .GetService<IProcessRegistry>();
                 var sandboxResults = new RecordedResults();
                 var sandboxRegistry = new Engine.ScriptSandbox.Services.ProcessRegistry(sandboxResults, new Engine.ScriptSandbox.Logging.Logger(sandboxResults));
@@ -140,5 +131,14 @@ namespace Tests.Scripts
                 Assert.Equal("true", Assert.Single(sandboxResults.Processes));
             }
         }
+
+        /// <summary>
+        /// The runner's classes as its start joins them, for a script of the application with the command line.
+        /// </summary>
+        private static ServiceProvider Services(string commandLine, string resultsFolder = "") =>
+            new ServiceCollection()
+                .AddDomainDependencies()
+                .AddSingleton(new ScriptSettings(commandLine, "/tmp", "Script.cs", resultsFolder, new Dictionary<string, string>()))
+                .BuildServiceProvider();
     }
 }

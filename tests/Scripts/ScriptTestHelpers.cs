@@ -6,8 +6,10 @@ using System.Linq;
 using System.Text;
 using Engine.ScriptSandbox.Services;
 using Engine.ScriptSandbox.Settings;
+using Microsoft.CodeAnalysis;
 using Microsoft.Extensions.Logging;
 using SeldaFen.Automation.Win32.Web;
+using SeldaFen.Engine.ScriptBase;
 using SeldaFen.Engine.ScriptBase.Components;
 using Xunit;
 
@@ -75,6 +77,30 @@ namespace Tests.Scripts
             }
 
             return folder.FullName;
+        }
+    }
+
+    /// <summary>
+    /// Scripts compiled by the runner's compiler, as the engine's scripts are.
+    /// </summary>
+    internal static class ScriptAssemblies
+    {
+        /// <summary>
+        /// The runner's compiler, leaving out the test host's in-memory assemblies, which have no file to reference.
+        /// </summary>
+        private class TestHostScriptCompiler : SeldaFen.ScriptRunner.Compiler.ScriptCompiler
+        {
+            protected override MetadataReference[] GetReferences() =>
+                AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != "").Select(a => (MetadataReference)MetadataReference.CreateFromFile(a.Location)).ToArray();
+        }
+
+        public static byte[] Compile(string classDeclaration)
+        {
+            // The compiler references the assemblies loaded so far, the script base among them.
+            _ = typeof(ScriptBase).Assembly;
+            var (errors, bytes) = new TestHostScriptCompiler().GenerateAssemblyBytes("using SeldaFen.Engine.ScriptBase; " + classDeclaration);
+            Assert.Empty(errors);
+            return bytes;
         }
     }
 

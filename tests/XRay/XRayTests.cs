@@ -2,9 +2,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -19,6 +16,7 @@ using SeldaFen.Automation.Win32.Web;
 using SeldaFen.Engine.ScriptBase;
 using SeldaFen.Engine.ScriptBase.Components;
 using SeldaFen.ScriptCompiler.Compiler;
+using Tests.Foundation;
 using Tests.Scripts;
 using Xunit;
 using MarkerType = ApplicationXRay.Marker.MarkerType;
@@ -200,12 +198,12 @@ namespace Tests.XRay
         public void TheBrowserTabLocatesTheElementUnderThePointerOnALocalPage()
         {
             const string page = "<html><body style='margin:0'><button id='target' style='position:absolute;left:100px;top:100px;width:200px;height:80px'>Press</button></body></html>";
-            using (var server = new PageServer(page))
+            using (var server = new LoopbackServer((request, body) => LoopbackServer.Reply.Html(page)))
             using (new ChromeDrivers())
             using (var tool = new XRayTool())
             {
                 tool.Ui(() => tool.Control<TabControl>("applicationTypeTab").SelectedIndex = 1);
-                tool.SetText("startUrlText", server.Url);
+                tool.SetText("startUrlText", server.BaseUrl + "/");
 
                 tool.Click("startBrowserButton");
                 try
@@ -314,40 +312,6 @@ namespace Tests.XRay
                 new[] { typeof(object), typeof(Enumerable), typeof(ScriptBase) }
                     .Select(t => (MetadataReference)MetadataReference.CreateFromFile(t.Assembly.Location))
                     .ToArray();
-        }
-
-        /// <summary>
-        /// Serves one page on 127.0.0.1 at a free port.
-        /// </summary>
-        private sealed class PageServer : IDisposable
-        {
-            private readonly HttpListener _listener = new HttpListener();
-
-            public PageServer(string page)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-                probe.Stop();
-                _listener.Prefixes.Add(Url);
-                _listener.Start();
-                new Thread(() =>
-                {
-                    while (_listener.IsListening)
-                    {
-                        HttpListenerContext context;
-                        try { context = _listener.GetContext(); } catch (Exception) { return; }
-                        var bytes = Encoding.UTF8.GetBytes(page);
-                        context.Response.ContentType = "text/html";
-                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                        context.Response.Close();
-                    }
-                }) { IsBackground = true }.Start();
-            }
-
-            public string Url { get; }
-
-            public void Dispose() => _listener.Close();
         }
 
         /// <summary>
