@@ -154,7 +154,8 @@ namespace Tests.EngineRuns
 
                     var loginTimes = host.WaitForItems($"api/sessionMetrics/sessions/{requestId}/loginTimes", 4).ToDictionary(t => (string)t["loginStepId"], t => (int)t["duration"]);
                     Assert.Equal(new[] { "connection", "group_policies", "total_login_time", "user_profile" }, loginTimes.Keys.OrderBy(k => k));
-                    Assert.All(new[] { ("connection", 3000), ("user_profile", 4500), ("group_policies", 2250) }, step => Assert.InRange(loginTimes[step.Item1], step.Item2, step.Item2 + 50));
+                    // The engine moves the connection time by its measured difference from the server's clock, a few ms either way.
+                    Assert.All(new[] { ("connection", 3000), ("user_profile", 4500), ("group_policies", 2250) }, step => Assert.InRange(loginTimes[step.Item1], step.Item2 - 50, step.Item2 + 50));
                     Assert.InRange(loginTimes["total_login_time"] - (shell.StartTime.ToUniversalTime() - connection).TotalMilliseconds, -50, 1050);
                     var latency = host.WaitForItems($"api/sessionMetrics/sessions/{requestId}/latency").Single();
                     Assert.Equal((23, 23), ((int)latency["value"], (int)latency["valueMax"]));
