@@ -299,7 +299,7 @@ namespace Engine.BusinessLogic.Results
                 propList.Add(new NewFunctionalEventProperty
                 {
                     PropertyType = FunctionalEventPropertyTypes.Description,
-                    Value = description,
+                    Value = GetValidatedPropertyValue(description),
                 });
             }
             return propList.ToArray();
@@ -358,7 +358,7 @@ namespace Engine.BusinessLogic.Results
         {
             var failureEvent = new NewFunctionalEvent
             {
-                TestRunId = session.SessionRequest.TestRunId,
+                TestRunId = session.SessionRequest?.TestRunId,
                 EnvironmentId = session.EnvironmentId,
                 Title = title,
                 Created = _timeService.GetCurrentTime(),
