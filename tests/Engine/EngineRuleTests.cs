@@ -86,6 +86,22 @@ namespace Tests.EngineRuns
         }
 
         [Fact]
+        public async Task DesktopModeExitsWithoutASessionWhileAnApplicationTestOfTheEnvironmentRuns()
+        {
+            var environmentId = Guid.NewGuid();
+            using (var host = new EngineHost(replace: services => services.AddSingleton<ITimeService, HurriedClock>(), settings: $"--Engine:DesktopModeEnvironment={environmentId}"))
+            {
+                host.Post("api/environments", new { environmentId, name = "Desk", schedule = new { scheduleId = Guid.NewGuid(), environmentId, scheduleType = 5 } });
+                host.Post("api/testRuns", new { testRunId = Guid.NewGuid(), environmentId, state = "Created" });
+
+                await Assert.ThrowsAsync<InvalidOperationException>(() => host.RunSession());
+
+                Assert.Empty(host.Items($"api/environments/{environmentId}/sessionRequests"));
+                Assert.Equal(new[] { "Exit" }, host.Session.Ends);
+            }
+        }
+
+        [Fact]
         public async Task AFailingScriptIsReportedWithItsLogAndScreenshot()
         {
             using (var host = new EngineHost())

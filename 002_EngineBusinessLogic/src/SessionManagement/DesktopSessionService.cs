@@ -80,6 +80,8 @@ namespace Engine.BusinessLogic.SessionManagement
             {
                 var testRunId = await CreateTestRun(environment)
                     .ConfigureAwait(false);
+                if (testRunId == Guid.Empty)
+                    throw new InvalidOperationException("Test run could not be created for the application test.");
 
                 return await CreateSessionRequest(environment, TestTypes.Application, testRunId)
                     .ConfigureAwait(false);
