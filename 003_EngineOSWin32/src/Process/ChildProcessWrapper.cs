@@ -16,6 +16,8 @@ namespace Engine.OS.Win32.Process
         private int _processId;
         private DateTime _processStartTime;
         private string _processName;
+        private DataReceivedEventHandler _errorDataReceived;
+        private DataReceivedEventHandler _outputDataReceived;
         public List<string> ForceKilledProcesses { get; } = new List<string>();
         public List<string> OrphanedProcesses { get; } = new List<string>();
 
@@ -103,11 +105,19 @@ namespace Engine.OS.Win32.Process
         {
             add
             {
-                _internalProcess.ErrorDataReceived += value;
+                _errorDataReceived += value;
+                if (_internalProcess != null)
+                {
+                    _internalProcess.ErrorDataReceived += value;
+                }
             }
             remove
             {
-                _internalProcess.ErrorDataReceived -= value;
+                _errorDataReceived -= value;
+                if (_internalProcess != null)
+                {
+                    _internalProcess.ErrorDataReceived -= value;
+                }
             }
         }
 
@@ -115,11 +125,19 @@ namespace Engine.OS.Win32.Process
         {
             add
             {
-                _internalProcess.OutputDataReceived += value;
+                _outputDataReceived += value;
+                if (_internalProcess != null)
+                {
+                    _internalProcess.OutputDataReceived += value;
+                }
             }
             remove
             {
-                _internalProcess.OutputDataReceived -= value;
+                _outputDataReceived -= value;
+                if (_internalProcess != null)
+                {
+                    _internalProcess.OutputDataReceived -= value;
+                }
             }
         }
 
@@ -130,6 +148,16 @@ namespace Engine.OS.Win32.Process
             {
                 _processId = _internalProcess.Id;
                 _processStartTime = DateTime.Now;
+                if (_outputDataReceived != null)
+                {
+                    _internalProcess.OutputDataReceived += _outputDataReceived;
+                }
+
+                if (_errorDataReceived != null)
+                {
+                    _internalProcess.ErrorDataReceived += _errorDataReceived;
+                }
+
                 _internalProcess.BeginOutputReadLine();
                 _internalProcess.BeginErrorReadLine();
             }
