@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 namespace Engine.ScriptRunner.ScriptsProvider
 {
     /// <summary>
-    /// Fetches script data and caches it per application id. Entries have no expiry and live as
+    /// Fetches script data and caches it per application, environment and account id. Entries have no expiry and live as
     /// long as the provider.
     /// </summary>
     public abstract class ScriptsProviderBase : IScriptsProvider
@@ -21,7 +21,7 @@ namespace Engine.ScriptRunner.ScriptsProvider
         private readonly ISeleniumDriverProvider _seleniumDriverProvider;
         private readonly ILogger<ScriptsProviderBase> _logger;
 
-        private readonly IDictionary<Guid, ScriptData> _scripts = new Dictionary<Guid, ScriptData>();
+        private readonly IDictionary<(Guid, Guid, Guid), ScriptData> _scripts = new Dictionary<(Guid, Guid, Guid), ScriptData>();
 
         protected ScriptsProviderBase(IApplicationsClient applicationsClient, IScriptParameterValuesReadOnlyClient parameterValuesClient, ISeleniumDriverProvider seleniumDriverProvider, 
             ILogger<ScriptsProviderBase> logger)
@@ -53,17 +53,18 @@ namespace Engine.ScriptRunner.ScriptsProvider
         }
 
         /// <summary>
-        /// The cache key is the application id alone. Environment and account ids only matter on
-        /// the first download; later calls return the cached parameter values.
+        /// The cache key is the application, environment and account id together, so each
+        /// combination gets its own parameter values.
         /// </summary>
         public async Task<ScriptData> GetScript(Guid applicationId, Guid environmentId, Guid accountId)
         {
-            if (!_scripts.ContainsKey(applicationId))
+            var key = (applicationId, environmentId, accountId);
+            if (!_scripts.ContainsKey(key))
             {
                 await DownloadScript(applicationId, environmentId, accountId);
             }
 
-            return _scripts[applicationId];
+            return _scripts[key];
         }
 
         /// <summary>
@@ -90,7 +91,7 @@ namespace Engine.ScriptRunner.ScriptsProvider
 
             // Entries are added only after every fetch succeeds. A failed download leaves nothing
             // cached, so the next call retries.
-            _scripts.Add(applicationId, new ScriptData(application, content, parameterValues));
+            _scripts.Add((applicationId, environmentId, accountId), new ScriptData(application, content, parameterValues));
         }
     }
 }
