@@ -128,6 +128,10 @@ namespace ApplicationXRay
             {
                 return false;
             }
+
+            public void ExtractZip(string sourcePath, string destinationFolder, bool overwrite = false)
+            {
+            }
         }
 
         public class DummyRegistryWrapper : IRegistryWrapper

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.IO.Compression;
 using System.Net;
 using Engine.ScriptSandbox;
 using Engine.ScriptSandbox.ScriptRunning;
@@ -52,6 +54,25 @@ namespace Tests.Scripts
             Assert.True(answer == ScriptResult.Ended, string.Join("; ", results.Errors));
             Assert.Contains(results.Logs, l => l.Contains("exit code 3"));
             Assert.Contains(results.Logs, l => l.Contains("no owner"));
+        }
+
+        [Fact]
+        public void UnzipFile_WithOverWrite_ReplacesTheFilesOfAnExistingFolder()
+        {
+            using (var temp = new TempFolder())
+            {
+                var folder = Directory.CreateDirectory(Path.Combine(temp.Path, "notes")).FullName;
+                var zip = Path.Combine(temp.Path, "notes.zip");
+                File.WriteAllText(Path.Combine(folder, "note.txt"), "new");
+                ZipFile.CreateFromDirectory(folder, zip);
+                File.WriteAllText(Path.Combine(folder, "note.txt"), "old");
+                var results = new RecordedResults();
+
+                var answer = new Sandbox().RunScript(ScriptAssemblies.Compile($"public class S : ScriptBase {{ void Execute() {{ UnzipFile(@\"{zip}\", @\"{folder}\", false, true); }} }}"), new SandboxSettings(), results);
+
+                Assert.True(answer == ScriptResult.Ended, string.Join("; ", results.Errors));
+                Assert.Equal("new", File.ReadAllText(Path.Combine(folder, "note.txt")));
+            }
         }
 
         [Fact]

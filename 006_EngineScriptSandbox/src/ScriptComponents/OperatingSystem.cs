@@ -331,7 +331,7 @@ namespace Engine.ScriptSandbox.ScriptComponents
                     throw new Exception($"Directory {destinationFolder} already exists");
                 }
 
-                ZipFile.ExtractToDirectory(sourcePath, destinationFolder);
+                _fileSystemWrapper.ExtractZip(sourcePath, destinationFolder, overWrite);
             }
             catch (Exception ex)
             {

@@ -1,6 +1,7 @@
 namespace ScriptRunner.OS.Win32.FileSystemWrapper
 {
     using System.IO;
+    using System.IO.Compression;
 
     public class FileSystemWrapper : IFileSystemWrapper
     {
@@ -58,6 +59,27 @@ namespace ScriptRunner.OS.Win32.FileSystemWrapper
         public bool DirectoryExists(string path)
         {
             return Directory.Exists(path);
+        }
+
+        /// <summary>
+        /// Extracts a zip file into a folder, which is created when missing; files that are there already are replaced
+        /// only when overwrite is set.
+        /// </summary>
+        public void ExtractZip(string sourcePath, string destinationFolder, bool overwrite = false)
+        {
+            var extracted = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            try
+            {
+                ZipFile.ExtractToDirectory(sourcePath, extracted);
+                this.CopyFolder(extracted, destinationFolder, overwrite);
+            }
+            finally
+            {
+                if (Directory.Exists(extracted))
+                {
+                    this.RemoveFolder(extracted);
+                }
+            }
         }
     }
 }

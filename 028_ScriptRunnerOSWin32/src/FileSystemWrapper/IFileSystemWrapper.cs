@@ -11,5 +11,7 @@ namespace ScriptRunner.OS.Win32.FileSystemWrapper
         void RemoveFolder(string path);
 
         bool DirectoryExists(string path);
+
+        void ExtractZip(string sourcePath, string destinationFolder, bool overwrite = false);
     }
 }
