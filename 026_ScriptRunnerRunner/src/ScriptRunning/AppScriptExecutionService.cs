@@ -108,7 +108,7 @@ namespace ScriptRunner.Runner.ScriptRunning
         private static bool ShouldKillOnExit(ScriptBase script)
         {
             var field = typeof(Application).GetField("_forceKillOnExit", BindingFlags.Instance | BindingFlags.NonPublic);
-            return (bool?)field?.GetValue(script.Application) ?? false;
+            return script.Application != null && ((bool?)field?.GetValue(script.Application) ?? false);
         }
 
         private void ReportError(string error)
