@@ -280,7 +280,7 @@ namespace ScriptRunner.Runner.ScriptComponents
                 if (!overWrite && _fileSystemWrapper.DirectoryExists(destinationFolder))
                     throw new Exception($"Directory {destinationFolder} already exists");
 
-                System.IO.Compression.ZipFile.ExtractToDirectory(sourcePath, destinationFolder);
+                _fileSystemWrapper.ExtractZip(sourcePath, destinationFolder, overWrite);
             }
             catch (Exception e)
             {
