@@ -128,7 +128,7 @@ namespace Engine.ScriptSandbox.ScriptRunning
 
         private static bool ShouldKillOnExit(ScriptBase script)
         {
-            var forceKillOnExit = typeof(ScriptComponents.Application).GetField("_forceKillOnExit", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(script.Application) as bool?;
+            var forceKillOnExit = script.Application == null ? null : typeof(ScriptComponents.Application).GetField("_forceKillOnExit", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(script.Application) as bool?;
             return forceKillOnExit ?? false;
         }
 
