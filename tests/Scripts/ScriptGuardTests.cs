@@ -19,7 +19,7 @@ namespace Tests.Scripts
                 var app = temp.File("Silent.app", "true");
                 var stopwatch = Stopwatch.StartNew();
 
-                var (exitCode, output) = ScriptPrograms.Run(ScriptPrograms.Exe("016_SeldaFenScriptRunner", "SeldaFen.ScriptRunner.exe"),
+                var (exitCode, output) = ScriptPrograms.Run(ScriptPrograms.Exe("SeldaFen.ScriptRunner", "SeldaFen.ScriptRunner.exe"),
                     TimeSpan.FromSeconds(70), "Script=" + script, "App=" + app);
 
                 Assert.Equal(-10 & 0xFF, exitCode);

@@ -11,7 +11,7 @@ namespace Tests.Scripts
     [Collection(DisplayCollection.Name)]
     public class ScriptRunnerProgramTests
     {
-        private static readonly string Exe = ScriptPrograms.Exe("016_SeldaFenScriptRunner", "SeldaFen.ScriptRunner.exe");
+        private static readonly string Exe = ScriptPrograms.Exe("SeldaFen.ScriptRunner", "SeldaFen.ScriptRunner.exe");
 
         [Fact]
         public void RunsTheSampleScript_AndWritesEachKindOfResultFile()

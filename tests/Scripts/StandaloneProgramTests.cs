@@ -12,7 +12,7 @@ namespace Tests.Scripts
     [Collection(DisplayCollection.Name)]
     public class StandaloneProgramTests
     {
-        private static readonly string Exe = ScriptPrograms.Exe("008_PrireVikEngineStandalone", "PrireVik.Engine.Standalone.exe");
+        private static readonly string Exe = ScriptPrograms.Exe("PrireVik.Engine.Standalone", "PrireVik.Engine.Standalone.exe");
 
         [Fact]
         public void RunsTheSampleScript_AndPrintsEachKindOfResult()
