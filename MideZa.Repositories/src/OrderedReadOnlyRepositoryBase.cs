@@ -212,10 +212,8 @@ namespace MideZa.Repositories
                 throw new NotSupportedException("The implementation of SortQuery cannot return null.");
             }
 
-            var resultSet = await GetResultSet(orderedQuery, count, offset, includeTotalCount)
+            return await GetResultSet(orderedQuery, count, offset, includeTotalCount)
                 .ConfigureAwait(false);
-
-            return resultSet;
         }
 
         /// <summary>
@@ -258,9 +256,7 @@ namespace MideZa.Repositories
         protected IOrderedQueryable<TPoco> GetOrderedQuery<T>(IQueryable<TPoco> query,
             Expression<Func<TPoco, T>> keySelector, SortOrder direction)
         {
-            var orderQuery = direction != SortOrder.Ascending ? query.OrderByDescending(keySelector) : query.OrderBy(keySelector);
-
-            return orderQuery;
+            return direction != SortOrder.Ascending ? query.OrderByDescending(keySelector) : query.OrderBy(keySelector);
         }
 
         /// <summary>
@@ -280,7 +276,7 @@ namespace MideZa.Repositories
         /// <exception cref="System.NotSupportedException">You can only apply paging to a sorted query.</exception>
         protected async Task<ResultSet<TItem>> GetResultSet(IOrderedQueryable<TPoco> orderedQuery, int count, int offset, bool includeTotalRowCount)
         {
-            ResultSet<TItem> Func(TPoco[] items, int? totalCount) => new ResultSet<TItem>(Mapper.Map(items), offset, totalCount);
+            ResultSet<TItem> CreateResultSet(TPoco[] items, int? totalCount) => new ResultSet<TItem>(Mapper.Map(items), offset, totalCount);
 
             if (orderedQuery == null)
             {
@@ -302,8 +298,8 @@ namespace MideZa.Repositories
                 throw new ArgumentOutOfRangeException(nameof(offset), "should be non-negative number");
             }
 
-            var db = Db.Database.CreateExecutionStrategy();
-            var resultSet = await db.ExecuteInTransactionAsync(
+            var strategy = Db.Database.CreateExecutionStrategy();
+            return await strategy.ExecuteInTransactionAsync(
                 async (CancellationToken cancellationToken) =>
                 {
                     var items = await orderedQuery
@@ -316,11 +312,9 @@ namespace MideZa.Repositories
                         ? await orderedQuery.CountAsync(cancellationToken).ConfigureAwait(false)
                         : (int?)null;
 
-                    return Func(items, totalCount);
+                    return CreateResultSet(items, totalCount);
                 },
                 (CancellationToken cancellationToken) => Task.FromResult(true)).ConfigureAwait(false);
-
-            return resultSet;
         }
 
         /// <summary>
@@ -343,9 +337,7 @@ namespace MideZa.Repositories
         {
             var query = Query(includeDependencies, noTracking: false);
 
-            var retVal = await query.SingleOrDefaultAsync(GetIdPredicate(id)).ConfigureAwait(false);
-
-            return retVal;
+            return await query.SingleOrDefaultAsync(GetIdPredicate(id)).ConfigureAwait(false);
         }
 
         /// <summary>
@@ -380,9 +372,7 @@ namespace MideZa.Repositories
         /// <returns>true/false</returns>
         protected async Task<bool> ExistsInternal(TId id)
         {
-            var retVal = await ItemSet.AnyAsync(GetIdPredicate(id)).ConfigureAwait(false);
-
-            return retVal;
+            return await ItemSet.AnyAsync(GetIdPredicate(id)).ConfigureAwait(false);
         }
     }
 }

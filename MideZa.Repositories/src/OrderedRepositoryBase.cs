@@ -332,8 +332,7 @@ namespace MideZa.Repositories
                 throw new NotSupportedException("The implementation of SortQuery cannot return null.");
             }
 
-            var resultSet = await GetResultSet(sorted, count, offset, includeTotalCount).ConfigureAwait(false);
-            return resultSet;
+            return await GetResultSet(sorted, count, offset, includeTotalCount).ConfigureAwait(false);
         }
 
         /// <summary>
