@@ -21,15 +21,15 @@ namespace Engine.BusinessLogic.Values
                 throw new ArgumentException(Resources.TextResources.Values.ShouldBeTabSeparatedSecondsWaitingText(nameof(resultFile)));
 
 
-            double secondsDoube;
-            if (!double.TryParse(segments[0], out secondsDoube))
+            double seconds;
+            if (!double.TryParse(segments[0], out seconds))
                 throw new ArgumentException(Resources.TextResources.Values.CannotParseSeconds(nameof(resultFile)));
 
             if (string.IsNullOrWhiteSpace(segments[1]))
                 throw new ArgumentException(Resources.TextResources.Values.WaitingTextIsEmpty());
 
             var timeSinceCreation = (DateTime.UtcNow - resultFile.CreationDate).TotalSeconds;
-            Seconds = secondsDoube - (int)timeSinceCreation - 1;
+            Seconds = seconds - (int)timeSinceCreation - 1;
             WaitingText = segments[1];
         }
     }

@@ -225,9 +225,9 @@ namespace Engine.ScriptRunner.Execution
         /// <summary>
         /// Every non-emulator type maps to Browser, including types GetBrowserType rejects.
         /// </summary>
-        private SeldaFen.Engine.ScriptBase.Components.ApplicationTypes GetApplicationType(SeldaFen.Applications.Applications.ApplicationTypes applicationApplicationType)
+        private SeldaFen.Engine.ScriptBase.Components.ApplicationTypes GetApplicationType(SeldaFen.Applications.Applications.ApplicationTypes applicationType)
         {
-            switch (applicationApplicationType)
+            switch (applicationType)
             {
                 case SeldaFen.Applications.Applications.ApplicationTypes.Windows:
                     return ApplicationTypes.Emulator;

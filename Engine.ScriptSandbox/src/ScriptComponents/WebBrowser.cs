@@ -174,8 +174,8 @@ namespace Engine.ScriptSandbox.ScriptComponents
         public IWindow GetBrowserWindow()
         {
             _logger.LogInformation("GetBrowserWindow()");
-            var hanwin32 = _browserInstance.GetBrowserWin32Component();
-            return _componentFactory.CreateWindow(hanwin32.WindowHandle);
+            var browserWindow = _browserInstance.GetBrowserWin32Component();
+            return _componentFactory.CreateWindow(browserWindow.WindowHandle);
         }
 
         public WindowCoordinates GetBrowserViewPortBounds()

@@ -76,7 +76,7 @@ namespace PrireVik.Engine.Standalone.ScriptSettings
 
             if (CommandLine.StartsWith("BROWSER:", StringComparison.CurrentCultureIgnoreCase))
             {
-                var safetyChecker = new Dictionary<string, BrowserTypes>() {
+                var browserTypesByName = new Dictionary<string, BrowserTypes>() {
                     {"chrome", BrowserTypes.Chrome},
                     {"edge42", BrowserTypes.MSEdgeHtml},
                     {"edge44", BrowserTypes.MSEdgeChromium},
@@ -85,10 +85,10 @@ namespace PrireVik.Engine.Standalone.ScriptSettings
                 ApplicationType = ApplicationTypes.Browser;
                 var browserName = CommandLine.Split(':')[1].ToLower();
 
-                if(!safetyChecker.ContainsKey(browserName))
-                    throw new Exception($"Invalid browser type. Valid options are '{string.Join("', '", safetyChecker.Keys)}'");
+                if(!browserTypesByName.ContainsKey(browserName))
+                    throw new Exception($"Invalid browser type. Valid options are '{string.Join("', '", browserTypesByName.Keys)}'");
 
-                BrowserType = safetyChecker[browserName];
+                BrowserType = browserTypesByName[browserName];
 
                 var currentPath = AppDomain.CurrentDomain.BaseDirectory;
                 var driverName = DriverHelper.GetDriverName(BrowserType.Value);

@@ -19,8 +19,8 @@ namespace SeldaFen.ScriptRunner.Compiler
 
         protected override MetadataReference[] GetReferences()
         {
-        	foreach (var ss in AppDomain.CurrentDomain.GetAssemblies().Select(a => a.Location).ToArray())
-        		Console.WriteLine(ss);
+        	foreach (var location in AppDomain.CurrentDomain.GetAssemblies().Select(a => a.Location).ToArray())
+        		Console.WriteLine(location);
             // Every assembly loaded in this process is passed as a reference, so a script can only
             // use types the runner has already loaded.
             return AppDomain.CurrentDomain.GetAssemblies()
