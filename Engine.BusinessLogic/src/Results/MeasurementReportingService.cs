@@ -45,7 +45,7 @@ namespace Engine.BusinessLogic.Results
                 SessionId = executionRequest.SessionId,
                 ApplicationId = executionRequest.AppId,
                 MeasurementId = timerResult.MeasurementId,
-                Duration = (double) timerResult.Result,
+                Duration = timerResult.Result,
                 StartTime = timerResult.TimeStamp
             };
             return posted;
