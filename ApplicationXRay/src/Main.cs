@@ -673,8 +673,7 @@ namespace ApplicationXRay
                 Clipboard.SetText(_script.ToString());
             }
 
-            var result = action.Execute(context);
-            return result;
+            return action.Execute(context);
         }
 
         /// <summary>

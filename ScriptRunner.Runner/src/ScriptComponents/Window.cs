@@ -157,8 +157,7 @@ namespace ScriptRunner.Runner.ScriptComponents
             // Reads the owning process id straight from the handle, so this works for child
             // controls too.
             var processId = SeldaFen.Automation.Win32.WindowsAPI.Windows.GetWindowProcessId(_handle);
-            var process = _componentFactory.CreateProcess(processId);
-            return process;
+            return _componentFactory.CreateProcess(processId);
         }
 
         public string GetTitle()

@@ -36,8 +36,7 @@ namespace SeldaFen.Environments.Clients.Environments
             }
 
             var url = GetBaseUrl(environmentId);
-            var connectorParameterValues = await _microServiceClient.Get<ConnectorParameterValue[]>(_baseUrl.Append(url));
-            return connectorParameterValues;
+            return await _microServiceClient.Get<ConnectorParameterValue[]>(_baseUrl.Append(url));
         }
 
         public async Task Update(Guid environmentId, ConnectorParameterValue[] connectorParameterValues)

@@ -31,9 +31,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions
 
             var url = GetSingleItemUrl(appExecutionId);
 
-            var execution = await _microServiceClient.Get<AppExecution>(_baseUrl.Append(url));
-
-            return execution;
+            return await _microServiceClient.Get<AppExecution>(_baseUrl.Append(url));
         }
 
         public async Task<AppExecution[]> GetAppExecutionsByEnvironment(Guid environmentId, TimeRanges timeRange, DateTime? to = null)
@@ -46,19 +44,11 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions
             {
                 var query = new Dictionary<string, object> { { "to", to.Value } };
 
-                var task = _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url), query);
-
-                var response = await task;
-
-                return response;
+                return await _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url), query);
             }
             else
             {
-                var task = _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url));
-
-                var response = await task;
-
-                return response;
+                return await _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url));
             }
         }
 
@@ -70,19 +60,11 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions
             {
                 var query = new Dictionary<string, object> { { "to", to.Value } };
 
-                var task = _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url), query);
-
-                var response = await task;
-
-                return response;
+                return await _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url), query);
             }
             else
             {
-                var task = _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url));
-
-                var response = await task;
-
-                return response;
+                return await _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url));
             }
         }
 
@@ -90,36 +72,28 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions
         {
             var query = CreateQueryParams(from, to, orderBy, direction, count, offset, includeTotalCount);
 
-            var response = _microServiceClient.Get<ResultSet<AppExecution>>(_baseUrl.Append("/api/v2/appExecutions"), new ReadOnlyDictionary<string, object>(query));
-
-            return response;
+            return _microServiceClient.Get<ResultSet<AppExecution>>(_baseUrl.Append("/api/v2/appExecutions"), new ReadOnlyDictionary<string, object>(query));
         }
 
         public Task<ResultSet<AppExecution>> GetAppExecutionsByEnvironment(Guid environmentId, DateTime? from, DateTime? to, AppExecutionSortKey orderBy, SortOrder direction, int count, int offset, bool includeTotalCount)
         {
             var query = CreateQueryParams(from, to, orderBy, direction, count, offset, includeTotalCount);
 
-            var response = _microServiceClient.Get<ResultSet<AppExecution>>(_baseUrl.Append($"/api/v2/environments/{environmentId}/appExecutions"), new ReadOnlyDictionary<string, object>(query));
-
-            return response;
+            return _microServiceClient.Get<ResultSet<AppExecution>>(_baseUrl.Append($"/api/v2/environments/{environmentId}/appExecutions"), new ReadOnlyDictionary<string, object>(query));
         }
 
         public Task<ResultSet<AppExecution>> GetAppExecutionsBySessionRequest(Guid requestId, DateTime? from, DateTime? to, AppExecutionSortKey orderBy, SortOrder direction, int count, int offset, bool includeTotalCount)
         {
             var query = CreateQueryParams(from, to, orderBy, direction, count, offset, includeTotalCount);
 
-            var response = _microServiceClient.Get<ResultSet<AppExecution>>(_baseUrl.Append($"/api/v2/sessionRequests/{requestId}/appExecutions"), new ReadOnlyDictionary<string, object>(query));
-
-            return response;
+            return _microServiceClient.Get<ResultSet<AppExecution>>(_baseUrl.Append($"/api/v2/sessionRequests/{requestId}/appExecutions"), new ReadOnlyDictionary<string, object>(query));
         }
 
         public Task<ResultSet<AppExecution>> GetAppExecutionsByTestRun(Guid testRunId, DateTime? from, DateTime? to, AppExecutionSortKey orderBy, SortOrder direction, int count, int offset, bool includeTotalCount)
         {
             var query = CreateQueryParams(from, to, orderBy, direction, count, offset, includeTotalCount);
 
-            var response = _microServiceClient.Get<ResultSet<AppExecution>>(_baseUrl.Append($"/api/v2/testRuns/{testRunId}/appExecutions"), query);
-
-            return response;
+            return _microServiceClient.Get<ResultSet<AppExecution>>(_baseUrl.Append($"/api/v2/testRuns/{testRunId}/appExecutions"), query);
         }
 
         public async Task<AppExecution[]> GetAppExecutionsBySession(Guid sessionId)
@@ -128,9 +102,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions
 
             var url = GetCollectionUri(sessionId);
 
-            var list = await _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url));
-
-            return list;
+            return await _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url));
         }
 
         public async Task<AppExecution[]> GetAppExecutionsByTestRun(Guid testRunId)
@@ -139,9 +111,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions
 
             var url = GetCollectionUriByTestRun(testRunId);
 
-            var list = await _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url));
-
-            return list;
+            return await _microServiceClient.Get<AppExecution[]>(_baseUrl.Append(url));
         }
 
         public async Task<IHttpCreationResponse<NewAppExecutionResponse>> AddAppExecutionBySession(Guid sessionId, NewAppExecution newAppExecution)
@@ -151,9 +121,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions
 
             var url = GetCollectionUri(sessionId);
 
-            var response = await _microServiceClient.Create<NewAppExecution, NewAppExecutionResponse>(_baseUrl.Append(url), newAppExecution);
-
-            return response;
+            return await _microServiceClient.Create<NewAppExecution, NewAppExecutionResponse>(_baseUrl.Append(url), newAppExecution);
         }
 
         private static Dictionary<string, object> CreateQueryParams(DateTime? from, DateTime? to, AppExecutionSortKey orderBy, SortOrder direction, int count, int offset, bool includeTotalCount)

@@ -28,9 +28,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions.Events
 
             var url = GetSingleItemUrl(appExecutionId, eventId);
 
-            var appExecutionEvent = await _microServiceClient.Get<AppExecutionEvent>(_baseUrl.Append(url));
-
-            return appExecutionEvent;
+            return await _microServiceClient.Get<AppExecutionEvent>(_baseUrl.Append(url));
         }
 
         public async Task<AppExecutionEvent[]> GetAppExecutionEventsByAppExecution(Guid appExecutionId, AppExecutionEvents[] eventTypes)
@@ -42,9 +40,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions.Events
 
             var url = GetCollectionUrl(appExecutionId);
 
-            var events = await _microServiceClient.Get<AppExecutionEvent[]>(_baseUrl.Append(url), query);
-
-            return events;
+            return await _microServiceClient.Get<AppExecutionEvent[]>(_baseUrl.Append(url), query);
         }
 
         public async Task<IHttpCreationResponse> AddAppExecutionEvent(Guid appExecutionId, NewAppExecutionEvent newAppExecutionEvent)
@@ -54,9 +50,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions.Events
 
             var url = GetCollectionUrl(appExecutionId);
 
-            var response = await _microServiceClient.Create(_baseUrl.Append(url), newAppExecutionEvent);
-
-            return response;
+            return await _microServiceClient.Create(_baseUrl.Append(url), newAppExecutionEvent);
         }
 
         private static string GetCollectionUrl(Guid appExecutionId)

@@ -29,9 +29,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions.SuccessRate
 
             var route = GetUri(environmentId);
 
-            var rates = await _microServiceClient.Get<AppExecutionSuccessRate[]>(_baseUrl.Append(route));
-
-            return rates;
+            return await _microServiceClient.Get<AppExecutionSuccessRate[]>(_baseUrl.Append(route));
         }
 
         public async Task<AppExecutionSuccessRate[]> GetAppExecutionSuccessRateByEnvironment(Guid environmentId, TimeRanges timeRange)
@@ -40,9 +38,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions.SuccessRate
 
             var route = GetUri(environmentId, timeRange);
 
-            var rates = await _microServiceClient.Get<AppExecutionSuccessRate[]>(_baseUrl.Append(route));
-
-            return rates;
+            return await _microServiceClient.Get<AppExecutionSuccessRate[]>(_baseUrl.Append(route));
         }
 
         public async Task<AppExecutionSuccessRate[]> GetAppExecutionSuccessRateByEnvironment(Guid environmentId, TimeRanges timeRange, DateTime to)
@@ -53,9 +49,7 @@ namespace SeldaFen.SessionRequests.Clients.AppExecutions.SuccessRate
 
             var query = new Dictionary<string, object> { ["to"] = to.ToString("O") };
 
-            var rates = await _microServiceClient.Get<AppExecutionSuccessRate[]>(_baseUrl.Append(route), query);
-
-            return rates;
+            return await _microServiceClient.Get<AppExecutionSuccessRate[]>(_baseUrl.Append(route), query);
         }
 
         private static string GetUri(Guid environmentId)
