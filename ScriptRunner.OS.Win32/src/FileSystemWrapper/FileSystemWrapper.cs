@@ -63,15 +63,21 @@ namespace ScriptRunner.OS.Win32.FileSystemWrapper
 
         /// <summary>
         /// Extracts a zip file into a folder, which is created when missing; files that are there already are replaced
-        /// only when overwrite is set.
+        /// only when overwrite is set, by extracting into a temp folder and copying its files over.
         /// </summary>
         public void ExtractZip(string sourcePath, string destinationFolder, bool overwrite = false)
         {
+            if (!overwrite)
+            {
+                ZipFile.ExtractToDirectory(sourcePath, destinationFolder);
+                return;
+            }
+
             var extracted = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             try
             {
                 ZipFile.ExtractToDirectory(sourcePath, extracted);
-                this.CopyFolder(extracted, destinationFolder, overwrite);
+                this.CopyFolder(extracted, destinationFolder, true);
             }
             finally
             {
