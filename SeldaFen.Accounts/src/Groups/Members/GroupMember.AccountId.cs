@@ -1,8 +1,6 @@
 namespace SeldaFen.Accounts.Groups.Members
 {
-    public sealed class GroupMember
+    public sealed partial class GroupMember
     {
-        /// <summary>Account identifier</summary>
-        public System.Guid AccountId { get; set; }
     }
 }

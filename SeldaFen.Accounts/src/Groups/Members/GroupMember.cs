@@ -5,7 +5,7 @@ namespace SeldaFen.Accounts.Groups.Members
     /// <summary>
     /// Group member
     /// </summary>
-    public class GroupMember
+    public partial class GroupMember
     {
         /// <summary>
         /// ID of group

@@ -6,8 +6,7 @@ using System.ComponentModel.DataAnnotations;
 
 namespace SeldaFen.Accounts.Groups.Members
 {
-    public sealed class NewGroupMember
+    public sealed partial class NewGroupMember
     {
-        public System.Guid AccountId { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace SeldaFen.Accounts.Groups.Members
     /// <summary>
     /// Information for creating a new group member
     /// </summary>
-    public class NewGroupMember
+    public partial class NewGroupMember
     {
         /// <summary>
         /// ID of the account to be added to the group
